@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using System.Collections;
 using ICSharpCode.SharpZipLib.Zip;
-using ICSharpCode.SharpZipLib.Checksums;
+using ICSharpCode.SharpZipLib.Checksum;
 
 namespace NORSALIO
 {
@@ -258,7 +258,8 @@ namespace NORSALIO
                         }
 					}
 
-                    new FileInfo(FullOutPutPath).Attributes = (FileAttributes)zipEntry.ExternalFileAttributes;
+                    if (zipEntry.ExternalFileAttributes != -1)
+                        new FileInfo(FullOutPutPath).Attributes = (FileAttributes)zipEntry.ExternalFileAttributes;
 				}
 			} 
 			catch(Exception e)
@@ -329,7 +330,8 @@ namespace NORSALIO
                                 }
                                 fileStream.Close();
                             }
-                            new FileInfo(FullOutPutPath).Attributes = (FileAttributes)zipEntry.ExternalFileAttributes;
+                            if (zipEntry.ExternalFileAttributes != -1)
+                                new FileInfo(FullOutPutPath).Attributes = (FileAttributes)zipEntry.ExternalFileAttributes;
                         }
                     }
 				}

@@ -6,6 +6,7 @@ namespace NORSALIO
 	using System.Collections;
 	using System.ComponentModel;
 	using System.Windows.Forms;
+	using OpenSaveDialogCtl;
 
 	/// <summary>
 	/// A user control that shows the folders under the current drive's root as a lazily loaded

@@ -2,7 +2,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 
-namespace LorraVan
+namespace NORSALIO.ColorButton
 {
 	class Gradient
 	{

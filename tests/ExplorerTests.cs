@@ -1,0 +1,145 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using NORSALIO;
+using OpenSaveDialogCtl;
+using Xunit;
+
+public class ExplorerTests
+{
+	/// <summary>The node of a path, from the root of the tree.</summary>
+	public static TreeNode Node(TreeView tv, string path)
+	{
+		TreeNodeCollection nodes = tv.Nodes;
+		TreeNode n = null;
+		foreach (string part in path.Trim('/').Split('/'))
+		{
+			n = nodes.Cast<TreeNode>().First(t => t.Text == part);
+			nodes = n.Nodes;
+		}
+		return n;
+	}
+
+	public static Explorer Browse(out TreeView tv, bool multi)
+	{
+		Explorer ex = new Explorer();
+		ex.MultiSelect = multi;
+		ex.InitializeDirectoryTree();
+		tv = Ui.Get<TreeView>(ex, "tv");
+		tv.Handle.ToString();
+		return ex;
+	}
+
+	[Fact]
+	public void TreeStartsAtTheRootAndLoadsOneLevelAhead()
+	{
+		string dir = Ui.TempDir();
+		Ui.Write(Path.Combine(dir, "a", "b", "c.txt"), "c");
+		TreeView tv;
+		Browse(out tv, false);
+		Assert.Equal(Directory.GetDirectories("/").Select(Path.GetFileName).OrderBy(s => s, StringComparer.Ordinal),
+			tv.Nodes.Cast<TreeNode>().Select(n => n.Text).OrderBy(s => s, StringComparer.Ordinal));
+		TreeNode tmp = Node(tv, Path.GetDirectoryName(dir));
+		Assert.Contains(tmp.Nodes.Cast<TreeNode>(), n => n.Text == Path.GetFileName(dir));
+		TreeNode top = Node(tv, dir);
+		Assert.Empty(top.Nodes);
+		Node(tv, Path.GetDirectoryName(dir)).Expand();
+		Assert.Equal("a", top.Nodes[0].Text);
+		top.Expand();
+		Assert.Equal("b", top.Nodes[0].Nodes[0].Text);
+		top.Nodes[0].Expand();
+		Assert.Equal("c.txt", top.Nodes[0].Nodes[0].Nodes[0].Text);
+	}
+
+	[Fact]
+	public void SingleSelectGivesTheSelectedPathAndTheTypedName()
+	{
+		string dir = Ui.TempDir();
+		Ui.Write(Path.Combine(dir, "a.txt"), "a");
+		TreeView tv;
+		Explorer ex = Browse(out tv, false);
+		Node(tv, Path.GetDirectoryName(dir)).Expand();
+		tv.SelectedNode = Node(tv, dir + "/a.txt");
+		Assert.Equal(new object[] { dir + "/a.txt" }, ex.FileName.ToArray());
+		Ui.Get<TextBox>(ex, "txtFileName").Text = "new.zip";
+		Assert.Equal(new object[] { dir + "/new.zip" }, ex.FileName.ToArray());
+	}
+
+	[Fact]
+	public void MultiSelectGivesEveryCheckedNodeBelowACheckedFolder()
+	{
+		string dir = Ui.TempDir();
+		Ui.Write(Path.Combine(dir, "f", "a.txt"), "a");
+		Ui.Write(Path.Combine(dir, "f", "s", "b.txt"), "b");
+		TreeView tv;
+		Explorer ex = Browse(out tv, true);
+		Node(tv, Path.GetDirectoryName(dir)).Expand();
+		Node(tv, dir).Expand();
+		Node(tv, dir + "/f").Checked = true;
+		Assert.Equal(new[] { dir + "/f", dir + "/f/s", dir + "/f/s/b.txt", dir + "/f/a.txt" }, ex.FileName.Cast<string>());
+	}
+
+	[Fact]
+	public void PropertiesShowsTheSelectedFile()
+	{
+		string dir = Ui.TempDir();
+		Ui.Write(Path.Combine(dir, "a.txt"), "12345");
+		TreeView tv;
+		Explorer ex = Browse(out tv, false);
+		Node(tv, Path.GetDirectoryName(dir)).Expand();
+		tv.SelectedNode = Node(tv, dir + "/a.txt");
+		var seen = Ui.Answer(() => Ui.Click(ex, "miProperties_Click"), Ui.Press("OK"));
+		Assert.Contains("Name: a.txt", seen[0]);
+		Assert.Contains("Folder: " + dir, seen[0]);
+		Assert.Contains("Size: 5 bytes", seen[0]);
+	}
+}
+
+public class OpenSaveDialogTests
+{
+	static OpenSaveDialog Dialog(string dir, bool checkBoxes, out TreeView tv)
+	{
+		OpenSaveDialog d = new OpenSaveDialog(null);
+		tv = Ui.Get<TreeView>(d, "treeView1");
+		tv.Handle.ToString();
+		tv.CheckBoxes = checkBoxes;
+		tv.PathSeparator = "/";
+		TreeNode top = new TreeNode(dir.TrimStart('/'));
+		tv.Nodes.Add(top);
+		Ui.Call(d, "RecurseAddDirectoryNodes", new DirectoryInfo(dir), top);
+		return d;
+	}
+
+	[Fact]
+	public void OkGivesTheCheckedPaths()
+	{
+		string dir = Ui.TempDir();
+		Ui.Write(Path.Combine(dir, "f", "a.txt"), "a");
+		Ui.Write(Path.Combine(dir, "g", "b.txt"), "b");
+		TreeView tv;
+		OpenSaveDialog d = Dialog(dir, true, out tv);
+		tv.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "f").Checked = true;
+		Ui.Click(d, "btnOK_Click");
+		Assert.Equal(DialogResult.OK, d.DialogResult);
+		string rel = dir.TrimStart('/');
+		Assert.Equal(new[] { rel + "/f", rel + "/f/a.txt" }, d.FileName.Cast<string>());
+	}
+
+	[Fact]
+	public void OkGivesTheSelectedFileAndCancelNothing()
+	{
+		string dir = Ui.TempDir();
+		Ui.Write(Path.Combine(dir, "f", "a.txt"), "a");
+		TreeView tv;
+		OpenSaveDialog d = Dialog(dir, false, out tv);
+		TreeNode f = tv.Nodes[0].Nodes[0];
+		tv.SelectedNode = f;
+		tv.SelectedNode = f.Nodes[0];
+		Ui.Click(d, "btnOK_Click");
+		Assert.Equal(new[] { dir + "/f/a.txt" }, d.FileName.Cast<string>());
+		Ui.Click(d, "btnCancel_Click");
+		Assert.Equal(DialogResult.Cancel, d.DialogResult);
+		Assert.Empty(d.FileName);
+	}
+}
