@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
@@ -35,27 +36,46 @@ static class Ui
 	public static List<string> Answer(Action action, params Action<Form>[] answers)
 	{
 		var seen = new List<string>();
-		var known = new HashSet<Form>();
-		foreach (Form f in Application.OpenForms) known.Add(f);
 		int next = 0;
+		Exception failed = null;
+		Timer timer = Guard(true, f =>
+		{
+			seen.Add(f.Text + ": " + Texts(f));
+			if (next < answers.Length) answers[next++](f);
+			else f.Close();
+		}, e => failed = e);
+		Answering = true;
+		try { action(); }
+		finally { Answering = false; timer.Dispose(); }
+		if (failed != null) throw failed;
+		Assert.Equal(answers.Length, seen.Count);
+		return seen;
+	}
+
+	public static bool Answering;
+	static readonly HashSet<Form> Handled = new HashSet<Form>();
+
+	/// <summary>
+	/// A timer that, while Answering is as given, hands each new modal form to answer; a form
+	/// that answer throws on is closed.
+	/// </summary>
+	public static Timer Guard(bool answering, Action<Form> answer, Action<Exception> failed)
+	{
 		var timer = new Timer { Interval = 50 };
 		timer.Tick += delegate
 		{
+			if (Answering != answering) return;
 			foreach (Form f in Application.OpenForms)
 			{
-				if (known.Contains(f) || !f.Visible) continue;
-				known.Add(f);
-				seen.Add(f.Text + ": " + Texts(f));
-				if (next < answers.Length) answers[next++](f);
-				else f.Close();
+				if (!f.Modal || !f.Visible || Handled.Contains(f)) continue;
+				Handled.Add(f);
+				try { answer(f); }
+				catch (Exception e) { failed(e); f.Close(); }
 				return;
 			}
 		};
 		timer.Start();
-		try { action(); }
-		finally { timer.Stop(); timer.Dispose(); }
-		Assert.Equal(answers.Length, next);
-		return seen;
+		return timer;
 	}
 
 	static string Texts(Control c)
@@ -96,5 +116,41 @@ static class Ui
 	{
 		Directory.CreateDirectory(Path.GetDirectoryName(path));
 		File.WriteAllText(path, text);
+	}
+}
+
+/// <summary>
+/// Gives each test the device's \Windows folder without a settings file, and the registry in a
+/// folder of its own; puts back what was there.
+/// </summary>
+public class DeviceWindows : IDisposable
+{
+	public const string Cfg = "/Windows/AlvoDex.cfg";
+	readonly bool made = !Directory.Exists("/Windows");
+	readonly string saved = File.Exists(Cfg) ? File.ReadAllText(Cfg) : null;
+
+	readonly List<string> unexpected = new List<string>();
+	readonly Timer guard;
+
+	static DeviceWindows()
+	{
+		Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Ui.TempDir());
+	}
+
+	public DeviceWindows()
+	{
+		Directory.CreateDirectory("/Windows");
+		File.Delete(Cfg);
+		guard = Ui.Guard(false, f => { unexpected.Add(f.Text); f.Close(); }, e => { });
+	}
+
+	public void Dispose()
+	{
+		guard.Dispose();
+		foreach (Form f in new List<Form>(Application.OpenForms.Cast<Form>())) f.Dispose();
+		if (made) Directory.Delete("/Windows", true);
+		else if (saved != null) File.WriteAllText(Cfg, saved);
+		else File.Delete(Cfg);
+		Assert.Empty(unexpected);
 	}
 }

@@ -40,9 +40,9 @@ namespace LorraVan
         private CheckBox cbUseRootDirectory;
         private Label lblCompression;
         private CheckBox cbIncludeSubDirectories;
-        private NORSALIO.ColorButton btnCompressOpen;
-        private NORSALIO.ColorButton btnCompressSave;
-        private NORSALIO.ColorButton btnCompress;
+        private NORSALIO.ColorButton.ColorButton btnCompressOpen;
+        private NORSALIO.ColorButton.ColorButton btnCompressSave;
+        private NORSALIO.ColorButton.ColorButton btnCompress;
         private Panel panel2;
         private Label label2;
         private Label label1;
@@ -50,9 +50,9 @@ namespace LorraVan
         private TextBox txtCompressOpen;
         private TabPage tpExtract;
         private ComboBox cboExtract;
-        private NORSALIO.ColorButton btnExtract;
-        private NORSALIO.ColorButton btnExtractOpen;
-        private NORSALIO.ColorButton btnExtractSave;
+        private NORSALIO.ColorButton.ColorButton btnExtract;
+        private NORSALIO.ColorButton.ColorButton btnExtractOpen;
+        private NORSALIO.ColorButton.ColorButton btnExtractSave;
         private Panel panel1;
         private Label label5;
         private Label label6;
@@ -61,7 +61,7 @@ namespace LorraVan
         private ListView lvExtract;
         private ColumnHeader columnHeader1;
         private TabPage tpView;
-        private NORSALIO.ColorButton btnViewArchive;
+        private NORSALIO.ColorButton.ColorButton btnViewArchive;
         private Label label11;
         private TextBox txtOpenArchive;
         private Panel panel5;
@@ -156,9 +156,9 @@ namespace LorraVan
             this.cbUseRootDirectory = new System.Windows.Forms.CheckBox();
             this.lblCompression = new System.Windows.Forms.Label();
             this.cbIncludeSubDirectories = new System.Windows.Forms.CheckBox();
-            this.btnCompressOpen = new NORSALIO.ColorButton();
-            this.btnCompressSave = new NORSALIO.ColorButton();
-            this.btnCompress = new NORSALIO.ColorButton();
+            this.btnCompressOpen = new NORSALIO.ColorButton.ColorButton();
+            this.btnCompressSave = new NORSALIO.ColorButton.ColorButton();
+            this.btnCompress = new NORSALIO.ColorButton.ColorButton();
             this.panel2 = new System.Windows.Forms.Panel();
             this.label2 = new System.Windows.Forms.Label();
             this.label1 = new System.Windows.Forms.Label();
@@ -166,9 +166,9 @@ namespace LorraVan
             this.txtCompressOpen = new System.Windows.Forms.TextBox();
             this.tpExtract = new System.Windows.Forms.TabPage();
             this.cboExtract = new System.Windows.Forms.ComboBox();
-            this.btnExtract = new NORSALIO.ColorButton();
-            this.btnExtractOpen = new NORSALIO.ColorButton();
-            this.btnExtractSave = new NORSALIO.ColorButton();
+            this.btnExtract = new NORSALIO.ColorButton.ColorButton();
+            this.btnExtractOpen = new NORSALIO.ColorButton.ColorButton();
+            this.btnExtractSave = new NORSALIO.ColorButton.ColorButton();
             this.panel1 = new System.Windows.Forms.Panel();
             this.label5 = new System.Windows.Forms.Label();
             this.label6 = new System.Windows.Forms.Label();
@@ -177,7 +177,7 @@ namespace LorraVan
             this.lvExtract = new System.Windows.Forms.ListView();
             this.columnHeader1 = new System.Windows.Forms.ColumnHeader();
             this.tpView = new System.Windows.Forms.TabPage();
-            this.btnViewArchive = new NORSALIO.ColorButton();
+            this.btnViewArchive = new NORSALIO.ColorButton.ColorButton();
             this.label11 = new System.Windows.Forms.Label();
             this.txtOpenArchive = new System.Windows.Forms.TextBox();
             this.panel5 = new System.Windows.Forms.Panel();
@@ -826,6 +826,7 @@ namespace LorraVan
             this.lvViewArchive.Size = new System.Drawing.Size(240, 176);
             this.lvViewArchive.TabIndex = 6;
             this.lvViewArchive.View = System.Windows.Forms.View.Details;
+            this.lvViewArchive.ColumnClick += new System.Windows.Forms.ColumnClickEventHandler(this.lvViewArchive_ColumnClick);
             // 
             // colFile
             // 

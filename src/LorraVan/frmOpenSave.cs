@@ -10,6 +10,7 @@ namespace LorraVan
 	public class frmOpenSave :  System.Windows.Forms.Form
 	{
 		private System.Windows.Forms.MainMenu mainMenu1;
+		private System.Windows.Forms.MenuItem miOK;
         public  NORSALIO.Explorer explorer ;
 		/// <summary>
 		/// Clean up any resources being used.
@@ -48,8 +49,18 @@ namespace LorraVan
         private void InitializeComponent()
         {
             this.mainMenu1 = new System.Windows.Forms.MainMenu();
+            this.miOK = new System.Windows.Forms.MenuItem();
             this.explorer = new NORSALIO.Explorer();
             this.SuspendLayout();
+            // 
+            // mainMenu1
+            // 
+            this.mainMenu1.MenuItems.Add(this.miOK);
+            // 
+            // miOK
+            // 
+            this.miOK.Text = "OK";
+            this.miOK.Click += new System.EventHandler(this.miOK_Click);
             // 
             // explorer
             // 
@@ -83,6 +94,11 @@ namespace LorraVan
 
 		private void frmOpenSave_Load(object sender, System.EventArgs e)
 		{		
+		}
+
+		private void miOK_Click(object sender, System.EventArgs e)
+		{
+			this.DialogResult = DialogResult.OK;
 		}
 
 		private void frmOpenSave_Closing(object sender, System.ComponentModel.CancelEventArgs e)
