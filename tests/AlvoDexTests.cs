@@ -7,7 +7,7 @@ using LorraVan;
 using NORSALIO;
 using Xunit;
 
-public class AlvoDexTests : DeviceWindows
+public class AlvoDexTests : DeviceFolders
 {
 	static frmMain Start(params string[] args)
 	{
@@ -128,7 +128,7 @@ public class AlvoDexTests : DeviceWindows
 		string dir = Ui.TempDir(), zip = Zip(dir), output = dir + "/out";
 		frmMain f = ExtractTab(zip, output, 0);
 		var seen = Ui.Answer(() => Ui.Click(f, "btnExtract_Click"), Ui.Press("OK"));
-		Assert.StartsWith("Extract Archive", seen[0]);
+		Assert.Contains("does not exist", seen[0]);
 		Assert.Equal("alpha", File.ReadAllText(output + "/src/a.txt"));
 		Assert.Equal("beta", File.ReadAllText(output + "/src/sub/b.txt"));
 		Stop(f);

@@ -78,7 +78,7 @@ public class CompZipTests
 		new FileInfo(Path.Combine(output, "a.txt")).Attributes = FileAttributes.ReadOnly;
 		bool result = true;
 		var seen = Ui.Answer(() => result = new CompZip().ExtractArchive(zip, output), Ui.Press("Cancel"));
-		Assert.StartsWith("Extract File", seen[0]);
+		Assert.Contains("is Read Only or System", seen[0]);
 		Assert.False(result);
 		Assert.Equal("old", File.ReadAllText(Path.Combine(output, "a.txt")));
 	}

@@ -80,7 +80,9 @@ static class Ui
 
 	static string Texts(Control c)
 	{
-		string s = "";
+		// Mono's message box draws its text rather than holding it in a control.
+		FieldInfo text = c.GetType().GetField("msgbox_text", All);
+		string s = text == null ? "" : text.GetValue(c) + " ";
 		foreach (Control k in c.Controls) s += k.Text + " " + Texts(k);
 		return s;
 	}
@@ -120,24 +122,24 @@ static class Ui
 }
 
 /// <summary>
-/// Gives each test the device's \Windows folder without a settings file, and the registry in a
-/// folder of its own; puts back what was there.
+/// Gives each test the device's \Windows (without a settings file) and \Temp folders, and the
+/// registry in a folder of its own; puts back what was there.
 /// </summary>
-public class DeviceWindows : IDisposable
+public class DeviceFolders : IDisposable
 {
 	public const string Cfg = "/Windows/AlvoDex.cfg";
-	readonly bool made = !Directory.Exists("/Windows");
+	readonly bool made = !Directory.Exists("/Windows"), madeTemp = !Directory.Exists("/Temp");
 	readonly string saved = File.Exists(Cfg) ? File.ReadAllText(Cfg) : null;
 
 	readonly List<string> unexpected = new List<string>();
 	readonly Timer guard;
 
-	static DeviceWindows()
+	static DeviceFolders()
 	{
 		Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Ui.TempDir());
 	}
 
-	public DeviceWindows()
+	public DeviceFolders()
 	{
 		Directory.CreateDirectory("/Windows");
 		File.Delete(Cfg);
@@ -151,6 +153,7 @@ public class DeviceWindows : IDisposable
 		if (made) Directory.Delete("/Windows", true);
 		else if (saved != null) File.WriteAllText(Cfg, saved);
 		else File.Delete(Cfg);
+		if (madeTemp && Directory.Exists("/Temp")) Directory.Delete("/Temp", true);
 		Assert.Empty(unexpected);
 	}
 }

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using System.IO;
+using NORSALIO;
 
 namespace CompZipControl
 {
@@ -12,12 +13,12 @@ namespace CompZipControl
 		private System.Windows.Forms.TabPage tabPage1;
 		private System.Windows.Forms.Label label2;
 		private System.Windows.Forms.Label label1;
-		private ColorButtonControl.ColorButton btnCompress;
+		private NORSALIO.ColorButton.ColorButton btnCompress;
 		private System.Windows.Forms.OpenFileDialog ofd;
 		private System.Windows.Forms.SaveFileDialog sfd;
 		private System.Windows.Forms.MainMenu mainMenu1;
-		private ColorButtonControl.ColorButton btnDecompress;
-		private ColorButtonControl.ColorButton colorButton3;
+		private NORSALIO.ColorButton.ColorButton btnDecompress;
+		private NORSALIO.ColorButton.ColorButton colorButton3;
 		private System.Windows.Forms.Label label5;
 		private System.Windows.Forms.Label label6;
 		private System.Windows.Forms.TabPage tabPage2;
@@ -52,12 +53,12 @@ namespace CompZipControl
 		private System.Windows.Forms.Panel panel3;
 		private System.Windows.Forms.Panel panel6;
 		private System.Windows.Forms.PictureBox pictureBox2;
-		private ColorButtonControl.ColorButton btnExtractSave;
-		private ColorButtonControl.ColorButton btnViewArchive;
+		private NORSALIO.ColorButton.ColorButton btnExtractSave;
+		private NORSALIO.ColorButton.ColorButton btnViewArchive;
 		private System.Windows.Forms.TextBox txtExtractSave;
 		private System.Windows.Forms.TextBox txtExtractOpen;
-		private ColorButtonControl.ColorButton btnCompressSave;
-		private ColorButtonControl.ColorButton btnCompressOpen;
+		private NORSALIO.ColorButton.ColorButton btnCompressSave;
+		private NORSALIO.ColorButton.ColorButton btnCompressOpen;
 		private System.Windows.Forms.TextBox txtCompressSave;
 		private System.Windows.Forms.TextBox txtCompressOpen;
 		private System.Windows.Forms.TreeView tvViewArchive;
@@ -104,9 +105,9 @@ namespace CompZipControl
 			this.label10 = new System.Windows.Forms.Label();
 			this.cbUseRootDirectory = new System.Windows.Forms.CheckBox();
 			this.cbIncludeSubDirectories = new System.Windows.Forms.CheckBox();
-			this.btnCompress = new ColorButtonControl.ColorButton();
-			this.btnCompressSave = new ColorButtonControl.ColorButton();
-			this.btnCompressOpen = new ColorButtonControl.ColorButton();
+			this.btnCompress = new NORSALIO.ColorButton.ColorButton();
+			this.btnCompressSave = new NORSALIO.ColorButton.ColorButton();
+			this.btnCompressOpen = new NORSALIO.ColorButton.ColorButton();
 			this.label2 = new System.Windows.Forms.Label();
 			this.label1 = new System.Windows.Forms.Label();
 			this.txtCompressSave = new System.Windows.Forms.TextBox();
@@ -115,9 +116,9 @@ namespace CompZipControl
 			this.panel1 = new System.Windows.Forms.Panel();
 			this.panel8 = new System.Windows.Forms.Panel();
 			this.pictureBox1 = new System.Windows.Forms.PictureBox();
-			this.btnDecompress = new ColorButtonControl.ColorButton();
-			this.btnExtractSave = new ColorButtonControl.ColorButton();
-			this.colorButton3 = new ColorButtonControl.ColorButton();
+			this.btnDecompress = new NORSALIO.ColorButton.ColorButton();
+			this.btnExtractSave = new NORSALIO.ColorButton.ColorButton();
+			this.colorButton3 = new NORSALIO.ColorButton.ColorButton();
 			this.label5 = new System.Windows.Forms.Label();
 			this.label6 = new System.Windows.Forms.Label();
 			this.txtExtractSave = new System.Windows.Forms.TextBox();
@@ -129,7 +130,7 @@ namespace CompZipControl
 			this.panel7 = new System.Windows.Forms.Panel();
 			this.pictureBox4 = new System.Windows.Forms.PictureBox();
 			this.label11 = new System.Windows.Forms.Label();
-			this.btnViewArchive = new ColorButtonControl.ColorButton();
+			this.btnViewArchive = new NORSALIO.ColorButton.ColorButton();
 			this.txtOpenArchive = new System.Windows.Forms.TextBox();
 			this.tabPage3 = new System.Windows.Forms.TabPage();
 			this.panel3 = new System.Windows.Forms.Panel();
@@ -214,7 +215,7 @@ namespace CompZipControl
 
 			this.btnCompress.BackColor = System.Drawing.Color.White;
 			this.btnCompress.BackDownColor = System.Drawing.Color.White;
-			this.btnCompress.ButtonShape = ColorButtonControl.Shape.Rectangle;
+			this.btnCompress.Shape = NORSALIO.ColorButton.ButtonShape.Rectangle;
 			this.btnCompress.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold);
 			this.btnCompress.ForeColor = System.Drawing.Color.White;
 			this.btnCompress.ForeDownColor = System.Drawing.Color.White;
@@ -234,7 +235,7 @@ namespace CompZipControl
 
 			this.btnCompressSave.BackColor = System.Drawing.Color.White;
 			this.btnCompressSave.BackDownColor = System.Drawing.Color.White;
-			this.btnCompressSave.ButtonShape = ColorButtonControl.Shape.Rectangle;
+			this.btnCompressSave.Shape = NORSALIO.ColorButton.ButtonShape.Rectangle;
 			this.btnCompressSave.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold);
 			this.btnCompressSave.ForeColor = System.Drawing.Color.White;
 			this.btnCompressSave.ForeDownColor = System.Drawing.Color.White;
@@ -254,7 +255,7 @@ namespace CompZipControl
 
 			this.btnCompressOpen.BackColor = System.Drawing.Color.White;
 			this.btnCompressOpen.BackDownColor = System.Drawing.Color.White;
-			this.btnCompressOpen.ButtonShape = ColorButtonControl.Shape.Rectangle;
+			this.btnCompressOpen.Shape = NORSALIO.ColorButton.ButtonShape.Rectangle;
 			this.btnCompressOpen.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold);
 			this.btnCompressOpen.ForeColor = System.Drawing.Color.White;
 			this.btnCompressOpen.ForeDownColor = System.Drawing.Color.White;
@@ -322,7 +323,7 @@ namespace CompZipControl
 
 			this.btnDecompress.BackColor = System.Drawing.Color.White;
 			this.btnDecompress.BackDownColor = System.Drawing.Color.White;
-			this.btnDecompress.ButtonShape = ColorButtonControl.Shape.Rectangle;
+			this.btnDecompress.Shape = NORSALIO.ColorButton.ButtonShape.Rectangle;
 			this.btnDecompress.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold);
 			this.btnDecompress.ForeColor = System.Drawing.Color.White;
 			this.btnDecompress.ForeDownColor = System.Drawing.Color.White;
@@ -342,7 +343,7 @@ namespace CompZipControl
 
 			this.btnExtractSave.BackColor = System.Drawing.Color.White;
 			this.btnExtractSave.BackDownColor = System.Drawing.Color.White;
-			this.btnExtractSave.ButtonShape = ColorButtonControl.Shape.Rectangle;
+			this.btnExtractSave.Shape = NORSALIO.ColorButton.ButtonShape.Rectangle;
 			this.btnExtractSave.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold);
 			this.btnExtractSave.ForeColor = System.Drawing.Color.White;
 			this.btnExtractSave.ForeDownColor = System.Drawing.Color.White;
@@ -362,7 +363,7 @@ namespace CompZipControl
 
 			this.colorButton3.BackColor = System.Drawing.Color.White;
 			this.colorButton3.BackDownColor = System.Drawing.Color.White;
-			this.colorButton3.ButtonShape = ColorButtonControl.Shape.Rectangle;
+			this.colorButton3.Shape = NORSALIO.ColorButton.ButtonShape.Rectangle;
 			this.colorButton3.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold);
 			this.colorButton3.ForeColor = System.Drawing.Color.White;
 			this.colorButton3.ForeDownColor = System.Drawing.Color.White;
@@ -441,7 +442,7 @@ namespace CompZipControl
 
 			this.btnViewArchive.BackColor = System.Drawing.Color.White;
 			this.btnViewArchive.BackDownColor = System.Drawing.Color.White;
-			this.btnViewArchive.ButtonShape = ColorButtonControl.Shape.Rectangle;
+			this.btnViewArchive.Shape = NORSALIO.ColorButton.ButtonShape.Rectangle;
 			this.btnViewArchive.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold);
 			this.btnViewArchive.ForeColor = System.Drawing.Color.White;
 			this.btnViewArchive.ForeDownColor = System.Drawing.Color.White;
