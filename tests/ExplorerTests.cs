@@ -94,6 +94,52 @@ public class ExplorerTests
 		Assert.Contains("Folder: " + dir, seen[0]);
 		Assert.Contains("Size: 5 bytes", seen[0]);
 	}
+
+	[Fact]
+	public void MenuRenamesAFolderAndMakesOneInside()
+	{
+		string dir = Ui.TempDir();
+		Directory.CreateDirectory(dir + "/old");
+		TreeView tv;
+		Explorer ex = Browse(out tv, false);
+		Node(tv, Path.GetDirectoryName(dir)).Expand();
+		tv.SelectedNode = Node(tv, dir + "/old");
+		Ui.Answer(() => Ui.Click(ex, "miRename_Click"), Ui.Type("new"));
+		Assert.True(Directory.Exists(dir + "/new"));
+		Assert.Equal("new", tv.SelectedNode.Text);
+		Ui.Answer(() => Ui.Click(ex, "miNewFolder_Click"), Ui.Type("inner"));
+		Assert.True(Directory.Exists(dir + "/new/inner"));
+		Assert.Equal("inner", Node(tv, dir + "/new").Nodes[0].Text);
+	}
+
+	[Fact]
+	public void MenuCopiesMovesAndDeletesFiles()
+	{
+		string dir = Ui.TempDir();
+		Ui.Write(dir + "/a.txt", "a");
+		Directory.CreateDirectory(dir + "/to");
+		TreeView tv;
+		Explorer ex = Browse(out tv, false);
+		Node(tv, Path.GetDirectoryName(dir)).Expand();
+		tv.SelectedNode = Node(tv, dir + "/a.txt");
+		Ui.Click(ex, "miCopy_Click");
+		tv.SelectedNode = Node(tv, dir + "/to");
+		Ui.Click(ex, "miPaste_Click");
+		Assert.Equal("a", File.ReadAllText(dir + "/to/a.txt"));
+		tv.SelectedNode = Node(tv, dir + "/a.txt");
+		Ui.Click(ex, "miCopy_Click");
+		Ui.Click(ex, "miPaste_Click");
+		Assert.True(File.Exists(dir + "/Copy of a.txt"));
+		tv.SelectedNode = Node(tv, dir + "/a.txt");
+		Ui.Click(ex, "miCut_Click");
+		tv.SelectedNode = Node(tv, dir + "/to/a.txt");
+		Ui.Click(ex, "miPaste_Click");
+		Assert.False(File.Exists(dir + "/a.txt"));
+		Assert.True(File.Exists(dir + "/to/Copy of a.txt"));
+		tv.SelectedNode = Node(tv, dir + "/Copy of a.txt");
+		Ui.Answer(() => Ui.Click(ex, "miDelete_Click"), Ui.Press("OK"));
+		Assert.False(File.Exists(dir + "/Copy of a.txt"));
+	}
 }
 
 public class OpenSaveDialogTests
@@ -141,5 +187,24 @@ public class OpenSaveDialogTests
 		Ui.Click(d, "btnCancel_Click");
 		Assert.Equal(DialogResult.Cancel, d.DialogResult);
 		Assert.Empty(d.FileName);
+	}
+
+	[Fact]
+	public void FileMenuMakesAFolderAndRenamesIt()
+	{
+		string dir = Ui.TempDir();
+		TreeView tv;
+		OpenSaveDialog d = Dialog(dir, false, out tv);
+		tv.SelectedNode = tv.Nodes[0];
+		Ui.Answer(() => Ui.Click(d, "miCreateFolder_Click"), Ui.Type("made"));
+		Assert.True(Directory.Exists(dir + "/made"));
+		Assert.Equal("made", tv.SelectedNode.Text);
+		string cwd = Environment.CurrentDirectory;
+		Environment.CurrentDirectory = "/";
+		try { Ui.Answer(() => Ui.Click(d, "miFolderRename_Click"), Ui.Type("renamed")); }
+		finally { Environment.CurrentDirectory = cwd; }
+		Assert.True(Directory.Exists(dir + "/renamed"));
+		Assert.False(Directory.Exists(dir + "/made"));
+		Assert.Equal("renamed", tv.SelectedNode.Text);
 	}
 }

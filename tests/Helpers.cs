@@ -98,6 +98,17 @@ static class Ui
 		};
 	}
 
+	/// <summary>Types the text into the box's text box and presses its OK.</summary>
+	public static Action<Form> Type(string text)
+	{
+		return f =>
+		{
+			foreach (Control c in All_(f))
+				if (c is TextBox) c.Text = text;
+			Press("OK")(f);
+		};
+	}
+
 	static IEnumerable<Control> All_(Control c)
 	{
 		foreach (Control k in c.Controls)
@@ -155,5 +166,17 @@ public class DeviceFolders : IDisposable
 		else File.Delete(Cfg);
 		if (madeTemp && Directory.Exists("/Temp")) Directory.Delete("/Temp", true);
 		Assert.Empty(unexpected);
+	}
+}
+
+/// <summary>
+/// A test that needs the device's root: it runs only inside the device stand-in, where the tests
+/// are the build output at \Program Files\AlvoDex.
+/// </summary>
+public class DeviceFactAttribute : FactAttribute
+{
+	public DeviceFactAttribute()
+	{
+		if (!File.Exists("/Program Files/AlvoDex/Tests.dll")) Skip = "runs in the device stand-in";
 	}
 }
