@@ -59,6 +59,8 @@ namespace NORSALIO.ColorTab
             _ColorTabSelector.Click += new System.EventHandler(TabSelectorList_Click);
             _ColorTabSelector.LostFocus += new System.EventHandler(TabSelectorList_LostFocus);
             _ColorTabSelector.Changed += new System.EventHandler(TabSelector_Changed);
+            // The list starts closed: a control without a parent counts as visible.
+            _ColorTabSelector.Visible = false;
             _TabStyle.ColorTabStyleChanged += new System.EventHandler(ColorTabStyleChanged);
             _TabStyle.ColorTabAreaStyleChanged += new System.EventHandler(ColorTabAreaStyleChanged);
             _BoundingBoxes = new BoundingBoxCollection();
@@ -660,6 +662,8 @@ namespace NORSALIO.ColorTab
 
         private void DrawTabSelectorList()
         {
+            // This runs on a click, after the paint whose Graphics _Graphics holds has ended.
+            _Graphics = this.CreateGraphics();
 
             // The list is rebuilt from the current pages on every open, so row index equals page
             // index.
@@ -693,6 +697,7 @@ namespace NORSALIO.ColorTab
             _ColorTabSelector.BringToFront();
             _ColorTabSelector.Visible = true;
             _ColorTabSelector.Focus();
+            _Graphics.Dispose();
             this.Invalidate();
         }
 

@@ -1,0 +1,107 @@
+using System;
+using System.Collections;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using ColorTabExample;
+using NORSALIO.ColorTab;
+using Xunit;
+
+public class ColorTabTests : IDisposable
+{
+	readonly ExampleForm form = new ExampleForm();
+
+	public ColorTabTests()
+	{
+		form.Show();
+		Application.DoEvents();
+	}
+
+	public void Dispose()
+	{
+		form.Dispose();
+	}
+
+	/// <summary>The centre of the box last painted for a page, or for a selector button by name.</summary>
+	static Point Box(ColorTab tabs, object tag)
+	{
+		foreach (object box in Ui.Get<IEnumerable>(tabs, "_BoundingBoxes"))
+		{
+			Type t = box.GetType();
+			if (Equals(t.GetProperty("Tag", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(box), tag))
+			{
+				Rectangle r = (Rectangle)t.GetProperty("Bounds", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(box);
+				return new Point(r.X + r.Width / 2, r.Y + r.Height / 2);
+			}
+		}
+		throw new Exception("no box for " + tag + " in " + Ui.Get<IEnumerable>(tabs, "_BoundingBoxes").Cast<object>().Count());
+	}
+
+	static void Click(ColorTab tabs, object tag)
+	{
+		Point p = Box(tabs, tag);
+		tabs.HandleClick(p.X, p.Y);
+		tabs.Refresh();
+	}
+
+	[Fact]
+	public void AClickOnATabSelectsItsPage()
+	{
+		ColorTab tabs = form.listTabs;
+		int changed = 0;
+		tabs.SelectedTabChanged += delegate { changed++; };
+		Click(tabs, tabs.ColorTabPages[2]);
+		Assert.Equal(2, tabs.SelectedIndex);
+		Assert.Same(tabs.ColorTabPages[2], tabs.SelectedTab);
+		Assert.Equal(1, changed);
+	}
+
+	[Fact]
+	public void TheDropDownListChoosesAPage()
+	{
+		ColorTab tabs = form.listTabs;
+		ColorTabSelector list = tabs.ColorTabSelector;
+		Click(tabs, "TabSelectorList");
+		Assert.True(list.Visible);
+		Assert.Same(form, list.Parent);
+		list.Refresh();
+		int rowHeight = Ui.Get<int>(list, "_RowHeight");
+		Ui.Call(list, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 10, rowHeight * 5 + rowHeight / 2, 0));
+		Ui.Call(list, "OnClick", EventArgs.Empty);
+		Assert.Equal(4, tabs.SelectedIndex);
+		Assert.False(list.Visible);
+	}
+
+	[Fact]
+	public void TheScrollButtonsMoveTheTabsLeftAndBack()
+	{
+		ColorTab tabs = form.scrollTabs;
+		int first = Box(tabs, tabs.ColorTabPages[0]).X;
+		Click(tabs, "TabSelectorScrollLeft");
+		Assert.Equal(first - 30, Box(tabs, tabs.ColorTabPages[0]).X);
+		Click(tabs, "TabSelectorScrollRight");
+		Assert.Equal(first, Box(tabs, tabs.ColorTabPages[0]).X);
+		Click(tabs, "TabSelectorScrollRight");
+		Assert.Equal(first, Box(tabs, tabs.ColorTabPages[0]).X);
+	}
+
+	[Fact]
+	public void WithNoPageThereIsNoSelectedTab()
+	{
+		ColorTab tabs = new ColorTab();
+		Assert.Equal(-1, tabs.SelectedIndex);
+		Assert.Null(tabs.SelectedTab);
+		tabs.SelectedIndex = 0;
+		Assert.Null(tabs.SelectedTab);
+	}
+
+	[Fact]
+	public void OnlyTheSelectedPageIsLaidOut()
+	{
+		ColorTab tabs = form.listTabs;
+		tabs.SelectedIndex = 3;
+		var widths = tabs.ColorTabPages.Cast<ColorTabPage>().Select(p => p.Width).ToArray();
+		Assert.Equal(tabs.Width - 4, widths[3]);
+		Assert.All(widths.Where((w, i) => i != 3), w => Assert.Equal(0, w));
+	}
+}
