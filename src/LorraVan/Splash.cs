@@ -54,6 +54,7 @@ namespace LorraVan
 			this.AcceptButton = this.btnOK;
 			this.BackColor = System.Drawing.Color.White;
 			this.ClientSize = new System.Drawing.Size(240, 148);
+			this.Font = new System.Drawing.Font("Tahoma", 8F, System.Drawing.FontStyle.Regular);
 			this.Controls.Add(this.lblName);
 			this.Controls.Add(this.lblVersion);
 			this.Controls.Add(this.btnOK);

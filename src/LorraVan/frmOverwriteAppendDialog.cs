@@ -58,6 +58,7 @@ namespace LorraVan
 			// 
 			this.CancelButton = this.btnCancel;
 			this.ClientSize = new System.Drawing.Size(240, 92);
+			this.Font = new System.Drawing.Font("Tahoma", 8F, System.Drawing.FontStyle.Regular);
 			this.Controls.Add(this.lblMessage);
 			this.Controls.Add(this.btnOverwrite);
 			this.Controls.Add(this.btnAppend);

@@ -35,19 +35,20 @@ namespace NORSALIO
 			// lblProperties
 			// 
 			this.lblProperties.Location = new System.Drawing.Point(8, 8);
-			this.lblProperties.Size = new System.Drawing.Size(224, 200);
+			this.lblProperties.Size = new System.Drawing.Size(224, 104);
 			// 
 			// btnOK
 			// 
 			this.btnOK.DialogResult = System.Windows.Forms.DialogResult.OK;
-			this.btnOK.Location = new System.Drawing.Point(84, 216);
+			this.btnOK.Location = new System.Drawing.Point(84, 116);
 			this.btnOK.Size = new System.Drawing.Size(72, 20);
 			this.btnOK.Text = "OK";
 			// 
 			// FilePropertiesDialog
 			// 
 			this.AcceptButton = this.btnOK;
-			this.ClientSize = new System.Drawing.Size(240, 244);
+			this.ClientSize = new System.Drawing.Size(240, 144);
+			this.Font = new System.Drawing.Font("Tahoma", 8F, System.Drawing.FontStyle.Regular);
 			this.Controls.Add(this.lblProperties);
 			this.Controls.Add(this.btnOK);
 			this.MinimizeBox = false;

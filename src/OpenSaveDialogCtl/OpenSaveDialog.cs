@@ -169,6 +169,8 @@ namespace OpenSaveDialogCtl
 			// 
 			// OpenSaveDialog
 			// 
+			// The device's own font: under Mono the default one leaves these small buttons blank.
+			this.Font = new System.Drawing.Font("Tahoma", 8F, System.Drawing.FontStyle.Regular);
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.Fixed3D;
 			this.ControlBox = false;
 			this.Controls.Add(this.treeView1);
@@ -689,6 +691,7 @@ namespace OpenSaveDialogCtl
 			// 
 			// TextInputDialog
 			// 
+			this.Font = new System.Drawing.Font("Tahoma", 8F, System.Drawing.FontStyle.Regular);
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
 			this.ClientSize = new System.Drawing.Size(216, 62);
 			this.ControlBox = false;
