@@ -47,36 +47,23 @@ public class AlvoDexTests : DeviceFolders
 		};
 	}
 
-	static string Entries(string zip)
-	{
-		return string.Join(" ", new ArchiveFileInfoList(zip).Cast<ArchiveFileInfo>().Select(a => a.FileName).OrderBy(n => n));
-	}
-
-	/// <summary>dir/src/a.txt, dir/src/sub/b.txt</summary>
-	static string Source(string dir)
-	{
-		Ui.Write(Path.Combine(dir, "src", "a.txt"), "alpha");
-		Ui.Write(Path.Combine(dir, "src", "sub", "b.txt"), "beta");
-		return Path.Combine(dir, "src");
-	}
-
 	static string Zip(string dir)
 	{
 		string zip = Path.Combine(dir, "a.zip");
-		new CompZip().CreateArchive(Source(dir), zip);
+		new CompZip().CreateArchive(Ui.Source(dir), zip);
 		return zip;
 	}
 
 	[Fact]
 	public void CompressesTheFolderPickedIntoANewArchive()
 	{
-		string dir = Ui.TempDir(), src = Source(dir);
+		string dir = Ui.TempDir(), src = Ui.Source(dir);
 		frmMain f = Start();
 		Ui.Answer(() => Ui.Click(f, "btnCompressOpen_Click"), Pick(src));
 		Assert.Equal(src, Get<TextBox>(f, "txtCompressOpen").Text);
 		Get<TextBox>(f, "txtCompressSave").Text = dir + "/new";
 		Ui.Click(f, "btnCompress_Click");
-		Assert.Equal("src/a.txt src/sub/b.txt", Entries(dir + "/new.zip"));
+		Assert.Equal("src/a.txt src/sub/b.txt", Ui.Entries(dir + "/new.zip"));
 		Stop(f);
 	}
 
@@ -86,7 +73,7 @@ public class AlvoDexTests : DeviceFolders
 	[InlineData("Cancel", "old.txt")]
 	public void AnExistingArchiveIsOverwrittenAppendedToOrLeft(string answer, string expected)
 	{
-		string dir = Ui.TempDir(), src = Source(dir), zip = Path.Combine(dir, "a.zip");
+		string dir = Ui.TempDir(), src = Ui.Source(dir), zip = Path.Combine(dir, "a.zip");
 		Ui.Write(Path.Combine(dir, "old", "old.txt"), "old");
 		new CompZip().CreateArchive(Path.Combine(dir, "old", "old.txt"), zip);
 		frmMain f = Start();
@@ -94,21 +81,21 @@ public class AlvoDexTests : DeviceFolders
 		Get<TextBox>(f, "txtCompressSave").Text = zip;
 		var seen = Ui.Answer(() => Ui.Click(f, "btnCompress_Click"), Ui.Press(answer));
 		Assert.Contains("a.zip exists", seen[0]);
-		Assert.Equal(expected, Entries(zip));
+		Assert.Equal(expected, Ui.Entries(zip));
 		Stop(f);
 	}
 
 	[Fact]
 	public void BackupModePutsTheTickedFilesUnderTheirFullPaths()
 	{
-		string dir = Ui.TempDir(), src = Source(dir), zip = Path.Combine(dir, "b.zip");
+		string dir = Ui.TempDir(), src = Ui.Source(dir), zip = Path.Combine(dir, "b.zip");
 		frmMain f = Start();
 		Ui.Call(Get<CheckBox>(f, "cbBackup"), "OnClick", EventArgs.Empty);
 		Ui.Answer(() => Ui.Click(f, "btnCompressOpen_Click"), Pick(src + "/a.txt", src + "/sub/b.txt"));
 		Assert.Equal("*** Multiple ***", Get<TextBox>(f, "txtCompressOpen").Text);
 		Get<TextBox>(f, "txtCompressSave").Text = zip;
 		Ui.Click(f, "btnCompress_Click");
-		Assert.Equal(src.TrimStart('/') + "/a.txt " + src.TrimStart('/') + "/sub/b.txt", Entries(zip));
+		Assert.Equal(src.TrimStart('/') + "/a.txt " + src.TrimStart('/') + "/sub/b.txt", Ui.Entries(zip));
 		Stop(f);
 	}
 
@@ -156,7 +143,7 @@ public class AlvoDexTests : DeviceFolders
 	[InlineData(3)]
 	public void RestorePutsEntriesBackUnderTheRoot(int type)
 	{
-		string dir = Ui.TempDir(), src = Source(dir), zip = dir + "/b.zip";
+		string dir = Ui.TempDir(), src = Ui.Source(dir), zip = dir + "/b.zip";
 		new CompZip().CreateBackup(new ArrayList { src + "/a.txt", src + "/sub/b.txt" }, zip);
 		File.Delete(src + "/a.txt");
 		File.Delete(src + "/sub/b.txt");
@@ -202,7 +189,7 @@ public class AlvoDexTests : DeviceFolders
 		ListView lv = Get<ListView>(f, "lvViewArchive");
 		lv.Items.Cast<ListViewItem>().Single(i => i.Text == "a.txt").Checked = true;
 		Ui.Answer(() => Ui.Click(f, "miViewDelete_Click"), Ui.Press("OK"));
-		Assert.Equal("src/sub/b.txt", Entries(zip));
+		Assert.Equal("src/sub/b.txt", Ui.Entries(zip));
 		Assert.Equal("b.txt", Column(lv, 0));
 		Ui.Click(f, "miViewSelectAll_Click");
 		Ui.Answer(() => Ui.Click(f, "miViewDelete_Click"), Ui.Press("OK"));

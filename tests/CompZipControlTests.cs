@@ -21,18 +21,6 @@ public class CompZipControlTests : DeviceFolders
 		f.Dispose();
 	}
 
-	static string Entries(string zip)
-	{
-		return string.Join(" ", new ArchiveFileInfoList(zip).Cast<ArchiveFileInfo>().Select(a => a.FileName).OrderBy(n => n));
-	}
-
-	static string Source(string dir)
-	{
-		Ui.Write(Path.Combine(dir, "src", "a.txt"), "alpha");
-		Ui.Write(Path.Combine(dir, "src", "sub", "b.txt"), "beta");
-		return Path.Combine(dir, "src");
-	}
-
 	[Theory]
 	[InlineData("src/a.txt", true, true, "a.txt")]
 	[InlineData("src/", true, true, "src/a.txt src/sub/b.txt")]
@@ -41,7 +29,7 @@ public class CompZipControlTests : DeviceFolders
 	public void CompressesAFileOrAFolderWithItsOptions(string source, bool sub, bool root, string expected)
 	{
 		string dir = Ui.TempDir();
-		Source(dir);
+		Ui.Source(dir);
 		Form1 f = Start();
 		if (!sub) Ui.Call(Ui.Get<CheckBox>(f, "cbIncludeSubDirectories"), "OnClick", EventArgs.Empty);
 		if (!root) Ui.Call(Ui.Get<CheckBox>(f, "cbUseRootDirectory"), "OnClick", EventArgs.Empty);
@@ -49,7 +37,7 @@ public class CompZipControlTests : DeviceFolders
 		Ui.Get<TextBox>(f, "txtCompressSave").Text = dir + "/new/out";
 		var seen = Ui.Answer(() => Ui.Click(f, "btnCompress_Click"), Ui.Press("OK"));
 		Assert.Contains(dir + "/new/", seen[0]);
-		Assert.Equal(expected, Entries(dir + "/new/out.zip"));
+		Assert.Equal(expected, Ui.Entries(dir + "/new/out.zip"));
 		Assert.False(File.Exists("/Temp/out.zip"));
 		Stop(f);
 	}
@@ -58,7 +46,7 @@ public class CompZipControlTests : DeviceFolders
 	public void AnExistingArchiveIsOverwrittenOnlyOnOk()
 	{
 		string dir = Ui.TempDir(), zip = dir + "/a.zip";
-		Source(dir);
+		Ui.Source(dir);
 		File.WriteAllText(zip, "old");
 		Form1 f = Start();
 		Ui.Get<TextBox>(f, "txtCompressOpen").Text = dir + "/src";
@@ -66,7 +54,7 @@ public class CompZipControlTests : DeviceFolders
 		Ui.Answer(() => Ui.Click(f, "btnCompress_Click"), Ui.Press("Cancel"));
 		Assert.Equal("old", File.ReadAllText(zip));
 		Ui.Answer(() => Ui.Click(f, "btnCompress_Click"), Ui.Press("OK"));
-		Assert.Equal("src/a.txt src/sub/b.txt", Entries(zip));
+		Assert.Equal("src/a.txt src/sub/b.txt", Ui.Entries(zip));
 		Stop(f);
 	}
 
@@ -74,7 +62,7 @@ public class CompZipControlTests : DeviceFolders
 	public void DecompressMakesTheFolderAndWritesTheEntries()
 	{
 		string dir = Ui.TempDir(), zip = dir + "/a.zip";
-		new CompZip().CreateArchive(Source(dir), zip);
+		new CompZip().CreateArchive(Ui.Source(dir), zip);
 		Form1 f = Start();
 		Ui.Get<TextBox>(f, "txtExtractOpen").Text = zip;
 		Ui.Get<TextBox>(f, "txtExtractSave").Text = (dir + "/out").TrimStart('/');

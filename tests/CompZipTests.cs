@@ -8,26 +8,12 @@ using Xunit;
 
 public class CompZipTests
 {
-	static string[] Entries(string zip)
-	{
-		return new ArchiveFileInfoList(zip).Cast<ArchiveFileInfo>().Select(a => a.FileName).OrderBy(n => n).ToArray();
-	}
-
-	/// <summary>src/a.txt, src/sub/b.txt</summary>
-	static string Source(string dir)
-	{
-		string src = Path.Combine(dir, "src");
-		Ui.Write(Path.Combine(src, "a.txt"), "alpha");
-		Ui.Write(Path.Combine(src, "sub", "b.txt"), "beta");
-		return src;
-	}
-
 	[Fact]
 	public void CreateArchiveFromAFileHoldsItUnderItsName()
 	{
 		string dir = Ui.TempDir(), zip = Path.Combine(dir, "a.zip");
-		Assert.True(new CompZip().CreateArchive(Path.Combine(Source(dir), "a.txt"), zip));
-		Assert.Equal(new[] { "a.txt" }, Entries(zip));
+		Assert.True(new CompZip().CreateArchive(Path.Combine(Ui.Source(dir), "a.txt"), zip));
+		Assert.Equal("a.txt", Ui.Entries(zip));
 	}
 
 	[Theory]
@@ -39,8 +25,8 @@ public class CompZipTests
 	{
 		string dir = Ui.TempDir(), zip = Path.Combine(dir, "a.zip");
 		CompZip cz = new CompZip { IncludeSubDirectories = sub, UseRootDirectoryInArchive = root };
-		Assert.True(cz.CreateArchive(Source(dir), zip));
-		Assert.Equal(expected, string.Join(" ", Entries(zip)));
+		Assert.True(cz.CreateArchive(Ui.Source(dir), zip));
+		Assert.Equal(expected, Ui.Entries(zip));
 	}
 
 	[Fact]
@@ -53,17 +39,17 @@ public class CompZipTests
 	[Fact]
 	public void BackupKeepsEachFilesFullPath()
 	{
-		string dir = Ui.TempDir(), src = Source(dir), zip = Path.Combine(dir, "b.zip");
+		string dir = Ui.TempDir(), src = Ui.Source(dir), zip = Path.Combine(dir, "b.zip");
 		string a = Path.Combine(src, "a.txt"), b = Path.Combine(src, "sub", "b.txt");
 		new CompZip().CreateBackup(new ArrayList { a, b, Path.Combine(dir, "missing") }, zip);
-		Assert.Equal(new[] { a.TrimStart('/'), b.TrimStart('/') }, Entries(zip));
+		Assert.Equal(a.TrimStart('/') + " " + b.TrimStart('/'), Ui.Entries(zip));
 	}
 
 	[Fact]
 	public void ExtractAllWritesEveryEntry()
 	{
 		string dir = Ui.TempDir(), zip = Path.Combine(dir, "a.zip"), output = Path.Combine(dir, "out");
-		new CompZip().CreateArchive(Source(dir), zip);
+		new CompZip().CreateArchive(Ui.Source(dir), zip);
 		Assert.True(new CompZip().ExtractArchive(zip, output));
 		Assert.Equal("alpha", File.ReadAllText(Path.Combine(output, "src", "a.txt")));
 		Assert.Equal("beta", File.ReadAllText(Path.Combine(output, "src", "sub", "b.txt")));
@@ -73,7 +59,7 @@ public class CompZipTests
 	public void ExtractOverAReadOnlyFileAsksAndCancelStops()
 	{
 		string dir = Ui.TempDir(), zip = Path.Combine(dir, "a.zip"), output = Path.Combine(dir, "out");
-		new CompZip().CreateArchive(Path.Combine(Source(dir), "a.txt"), zip);
+		new CompZip().CreateArchive(Path.Combine(Ui.Source(dir), "a.txt"), zip);
 		Ui.Write(Path.Combine(output, "a.txt"), "old");
 		new FileInfo(Path.Combine(output, "a.txt")).Attributes = FileAttributes.ReadOnly;
 		bool result = true;
@@ -87,7 +73,7 @@ public class CompZipTests
 	public void SelectiveExtractWritesOnlyTheNamedEntries()
 	{
 		string dir = Ui.TempDir(), zip = Path.Combine(dir, "a.zip"), output = Path.Combine(dir, "out");
-		new CompZip().CreateArchive(Source(dir), zip);
+		new CompZip().CreateArchive(Ui.Source(dir), zip);
 		Assert.True(new CompZip().ExtractArchiveSelective(zip, output, new[] { "src/sub/b.txt" }));
 		Assert.Equal("beta", File.ReadAllText(Path.Combine(output, "src", "sub", "b.txt")));
 		Assert.False(File.Exists(Path.Combine(output, "src", "a.txt")));
@@ -96,7 +82,7 @@ public class CompZipTests
 	[Fact]
 	public void RestorePutsABackupBackWhereItCameFrom()
 	{
-		string dir = Ui.TempDir(), src = Source(dir), zip = Path.Combine(dir, "b.zip");
+		string dir = Ui.TempDir(), src = Ui.Source(dir), zip = Path.Combine(dir, "b.zip");
 		string a = Path.Combine(src, "a.txt");
 		new CompZip().CreateBackup(new ArrayList { a }, zip);
 		File.Delete(a);
@@ -111,7 +97,7 @@ public class CompZipTests
 	public void ValidateTellsAGoodArchiveFromABrokenOne()
 	{
 		string dir = Ui.TempDir(), zip = Path.Combine(dir, "a.zip"), bad = Path.Combine(dir, "bad.zip");
-		new CompZip().CreateArchive(Source(dir), zip);
+		new CompZip().CreateArchive(Ui.Source(dir), zip);
 		File.WriteAllText(bad, "not a zip");
 		Assert.True(new CompZip().ValidateArchive(zip));
 		Assert.False(new CompZip().ValidateArchive(bad));

@@ -125,6 +125,20 @@ static class Ui
 		return d;
 	}
 
+	/// <summary>The archive's entry names, sorted, in one line.</summary>
+	public static string Entries(string zip)
+	{
+		return string.Join(" ", new NORSALIO.ArchiveFileInfoList(zip).Cast<NORSALIO.ArchiveFileInfo>().Select(a => a.FileName).OrderBy(n => n));
+	}
+
+	/// <summary>Writes dir/src/a.txt and dir/src/sub/b.txt; returns dir/src.</summary>
+	public static string Source(string dir)
+	{
+		Write(Path.Combine(dir, "src", "a.txt"), "alpha");
+		Write(Path.Combine(dir, "src", "sub", "b.txt"), "beta");
+		return Path.Combine(dir, "src");
+	}
+
 	public static void Write(string path, string text)
 	{
 		Directory.CreateDirectory(Path.GetDirectoryName(path));
