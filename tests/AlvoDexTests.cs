@@ -86,6 +86,22 @@ public class AlvoDexTests : DeviceFolders
 	}
 
 	[Fact]
+	public void AReadOnlyArchiveIsOverwrittenOnlyAfterAsking()
+	{
+		string dir = Ui.TempDir(), src = Ui.Source(dir), zip = Zip(dir);
+		File.SetAttributes(zip, FileAttributes.ReadOnly);
+		frmMain f = Start();
+		Ui.Answer(() => Ui.Click(f, "btnCompressOpen_Click"), Pick(src + "/a.txt"));
+		Get<TextBox>(f, "txtCompressSave").Text = zip;
+		var seen = Ui.Answer(() => Ui.Click(f, "btnCompress_Click"), Ui.Press("Overwrite"), Ui.Press("Cancel"));
+		Assert.Contains("a.zip is a ReadOnly file", seen[1]);
+		Assert.Equal("src/a.txt src/sub/b.txt", Ui.Entries(zip));
+		Ui.Answer(() => Ui.Click(f, "btnCompress_Click"), Ui.Press("Overwrite"), Ui.Press("OK"));
+		Assert.Equal("a.txt", Ui.Entries(zip));
+		Stop(f);
+	}
+
+	[Fact]
 	public void BackupModePutsTheTickedFilesUnderTheirFullPaths()
 	{
 		string dir = Ui.TempDir(), src = Ui.Source(dir), zip = Path.Combine(dir, "b.zip");

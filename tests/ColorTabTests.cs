@@ -7,7 +7,7 @@ using ColorTabExample;
 using NORSALIO.ColorTab;
 using Xunit;
 
-public class ColorTabTests : IDisposable
+public class ColorTabTests : Guarded
 {
 	readonly ExampleForm form = new ExampleForm();
 
@@ -15,11 +15,6 @@ public class ColorTabTests : IDisposable
 	{
 		form.Show();
 		Application.DoEvents();
-	}
-
-	public void Dispose()
-	{
-		form.Dispose();
 	}
 
 	/// <summary>The centre of the box last painted for a page, or for a selector button by name.</summary>

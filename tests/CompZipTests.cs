@@ -6,7 +6,7 @@ using ICSharpCode.SharpZipLib.Zip;
 using NORSALIO;
 using Xunit;
 
-public class CompZipTests
+public class CompZipTests : Guarded
 {
 	[Fact]
 	public void CreateArchiveFromAFileHoldsItUnderItsName()
@@ -111,7 +111,7 @@ public class CompZipTests
 	}
 }
 
-public class ArchiveFileInfoListTests
+public class ArchiveFileInfoListTests : Guarded
 {
 	static ArchiveFileInfoList List()
 	{

@@ -6,7 +6,7 @@ using NORSALIO;
 using OpenSaveDialogCtl;
 using Xunit;
 
-public class ExplorerTests
+public class ExplorerTests : Guarded
 {
 	/// <summary>The node of a path, from the root of the tree.</summary>
 	public static TreeNode Node(TreeView tv, string path)
@@ -142,7 +142,7 @@ public class ExplorerTests
 	}
 }
 
-public class OpenSaveDialogTests
+public class OpenSaveDialogTests : Guarded
 {
 	static OpenSaveDialog Dialog(string dir, bool checkBoxes, out TreeView tv)
 	{

@@ -147,17 +147,35 @@ static class Ui
 }
 
 /// <summary>
+/// Closes any modal box that a test leaves unanswered, and fails the test for it.
+/// </summary>
+public class Guarded : IDisposable
+{
+	readonly List<string> unexpected = new List<string>();
+	readonly Timer guard;
+
+	public Guarded()
+	{
+		guard = Ui.Guard(false, f => { unexpected.Add(f.Text); f.Close(); }, e => { });
+	}
+
+	public virtual void Dispose()
+	{
+		guard.Dispose();
+		foreach (Form f in new List<Form>(Application.OpenForms.Cast<Form>())) f.Dispose();
+		Assert.Empty(unexpected);
+	}
+}
+
+/// <summary>
 /// Gives each test the device's \Windows (without a settings file) and \Temp folders, and the
 /// registry in a folder of its own; puts back what was there.
 /// </summary>
-public class DeviceFolders : IDisposable
+public class DeviceFolders : Guarded
 {
 	public const string Cfg = "/Windows/AlvoDex.cfg";
 	readonly bool made = !Directory.Exists("/Windows"), madeTemp = !Directory.Exists("/Temp");
 	readonly string saved = File.Exists(Cfg) ? File.ReadAllText(Cfg) : null;
-
-	readonly List<string> unexpected = new List<string>();
-	readonly Timer guard;
 
 	static DeviceFolders()
 	{
@@ -168,18 +186,15 @@ public class DeviceFolders : IDisposable
 	{
 		Directory.CreateDirectory("/Windows");
 		File.Delete(Cfg);
-		guard = Ui.Guard(false, f => { unexpected.Add(f.Text); f.Close(); }, e => { });
 	}
 
-	public void Dispose()
+	public override void Dispose()
 	{
-		guard.Dispose();
-		foreach (Form f in new List<Form>(Application.OpenForms.Cast<Form>())) f.Dispose();
+		base.Dispose();
 		if (made) Directory.Delete("/Windows", true);
 		else if (saved != null) File.WriteAllText(Cfg, saved);
 		else File.Delete(Cfg);
 		if (madeTemp && Directory.Exists("/Temp")) Directory.Delete("/Temp", true);
-		Assert.Empty(unexpected);
 	}
 }
 
