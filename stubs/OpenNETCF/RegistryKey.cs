@@ -53,7 +53,7 @@ namespace OpenNETCF.Win32
 
 		public void Dispose()
 		{
-			key.Close();
+			Close();
 		}
 	}
 }
