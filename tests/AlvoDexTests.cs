@@ -202,10 +202,13 @@ public class AlvoDexTests : DeviceFolders
 	{
 		string dir = Ui.TempDir(), zip = Zip(dir);
 		frmMain f = Start(zip);
+		// The rebuild keeps the entries in folders although sub folders are off for Compress.
+		Ui.Call(Get<CheckBox>(f, "cbIncludeSubDirectories"), "OnClick", EventArgs.Empty);
 		ListView lv = Get<ListView>(f, "lvViewArchive");
 		lv.Items.Cast<ListViewItem>().Single(i => i.Text == "a.txt").Checked = true;
 		Ui.Answer(() => Ui.Click(f, "miViewDelete_Click"), Ui.Press("OK"));
 		Assert.Equal("src/sub/b.txt", Ui.Entries(zip));
+		Assert.False(Get<CompZip>(f, "cz").IncludeSubDirectories);
 		Assert.Equal("b.txt", Column(lv, 0));
 		Ui.Click(f, "miViewSelectAll_Click");
 		Ui.Answer(() => Ui.Click(f, "miViewDelete_Click"), Ui.Press("OK"));

@@ -59,19 +59,29 @@ public class CompZipControlDeviceTests : DeviceFolders
 	}
 
 	[DeviceFact]
-	public void ThePickersOkFillsTheBoxAndCancelLeavesIt()
+	public void ThePickersOkFillsTheBoxCancelLeavesItAndCompressWritesTheDefaultOutputOrTheRoot()
 	{
-		string dir = "/My Documents/pick-" + Guid.NewGuid().ToString("N");
-		Directory.CreateDirectory(dir + "/src");
+		string dir = "/My Documents/pick-" + Guid.NewGuid().ToString("N"), zip = "/My Documents/NewArchive.zip";
+		Ui.Write(dir + "/src/a.txt", "a");
+		File.Delete(zip);
+		File.Delete("/backup.zip");
 		Form1 f = new Form1();
 		f.Show();
 		TextBox open = Ui.Get<TextBox>(f, "txtCompressOpen");
+		Assert.True(Directory.Exists(open.Text));
 		Ui.Answer(() => Ui.Click(f, "btnCompressOpen_Click"), Choose(dir + "/src", "OK"));
 		Assert.Equal(dir + "/src/", open.Text);
 		Ui.Answer(() => Ui.Click(f, "btnCompressOpen_Click"), Choose(dir, "Cancel"));
 		Assert.Equal(dir + "/src/", open.Text);
 		Assert.True(f.Visible);
+		Ui.Click(f, "btnCompress_Click");
+		Assert.Equal("src/a.txt", Ui.Entries(zip));
+		Ui.Get<TextBox>(f, "txtCompressSave").Text = "/backup.zip";
+		Ui.Click(f, "btnCompress_Click");
+		Assert.Equal("src/a.txt", Ui.Entries("/backup.zip"));
 		f.Close();
+		File.Delete(zip);
+		File.Delete("/backup.zip");
 		Directory.Delete(dir, true);
 	}
 }

@@ -16,11 +16,11 @@ namespace CompZipControl
 		private CompZip cz;
 		private string ConfigFilePath = PathSeparator + "Windows" + PathSeparator + "AlvoDex.cfg";
 
-		internal string CompressFromPath = @"\My Documents\Personal\";
-		internal string CompressToPath = @"\My Documents\NewArchive.zip";
-		internal string DeCompressFromPath = @"\My Documents\NewArchive.zip";
-		internal string DeCompressToPath = @"\My Documents\";
-		internal string ViewArchivePath = @"\My Documents\NewArchive.zip";
+		internal string CompressFromPath = PathSeparator + "My Documents" + PathSeparator + "Personal" + PathSeparator;
+		internal string CompressToPath = PathSeparator + "My Documents" + PathSeparator + "NewArchive.zip";
+		internal string DeCompressFromPath = PathSeparator + "My Documents" + PathSeparator + "NewArchive.zip";
+		internal string DeCompressToPath = PathSeparator + "My Documents" + PathSeparator;
+		internal string ViewArchivePath = PathSeparator + "My Documents" + PathSeparator + "NewArchive.zip";
 		#endregion
 
 		internal Config(CompZip c)

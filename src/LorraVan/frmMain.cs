@@ -1362,10 +1362,13 @@ namespace LorraVan
             string tempFile = Path.GetTempFileName();
             //Use root directory se we dont double up
             bool bRootDir = cz.UseRootDirectoryInArchive;
+            bool bSubDirs = cz.IncludeSubDirectories;
             // Root directory mode is turned off for this build. The temp folder already holds the
             // archive's folder layout, so including the root would nest every entry one level
-            // deeper, under the temp folder's own name.
+            // deeper, under the temp folder's own name. Sub folders are turned on, as the entries
+            // in folders are sub folders of the temp folder.
             cz.UseRootDirectoryInArchive = false;
+            cz.IncludeSubDirectories = true;
             cz.CreateArchive(FileFunc.GetTempDir(), tempFile);
             // delete original archive
             if (!FileFunc.DeleteFile(destinationArchive, true)) return false;
@@ -1379,8 +1382,9 @@ namespace LorraVan
                 FileFunc.SetDirectoryAttributesNormal(FileFunc.GetTempDir());
                 Directory.Delete(FileFunc.GetTempDir(), true);
             }
-            // Puts back the user's root directory choice, which the build above overrode.
+            // Puts back the user's root directory and sub folder choices, which the build above overrode.
             cz.UseRootDirectoryInArchive = bRootDir;
+            cz.IncludeSubDirectories = bSubDirs;
             return true;
         }
         /// <summary>
