@@ -15,12 +15,13 @@ namespace CompZipControl
 		private static string PathSeparator = Path.DirectorySeparatorChar.ToString();
 		private CompZip cz;
 		private string ConfigFilePath = PathSeparator + "Windows" + PathSeparator + "AlvoDex.cfg";
+		private static string MyDocuments = PathSeparator + "My Documents" + PathSeparator;
 
-		internal string CompressFromPath = PathSeparator + "My Documents" + PathSeparator + "Personal" + PathSeparator;
-		internal string CompressToPath = PathSeparator + "My Documents" + PathSeparator + "NewArchive.zip";
-		internal string DeCompressFromPath = PathSeparator + "My Documents" + PathSeparator + "NewArchive.zip";
-		internal string DeCompressToPath = PathSeparator + "My Documents" + PathSeparator;
-		internal string ViewArchivePath = PathSeparator + "My Documents" + PathSeparator + "NewArchive.zip";
+		internal string CompressFromPath = MyDocuments + "Personal" + PathSeparator;
+		internal string CompressToPath = MyDocuments + "NewArchive.zip";
+		internal string DeCompressFromPath = MyDocuments + "NewArchive.zip";
+		internal string DeCompressToPath = MyDocuments;
+		internal string ViewArchivePath = MyDocuments + "NewArchive.zip";
 		#endregion
 
 		internal Config(CompZip c)

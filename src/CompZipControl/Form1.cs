@@ -622,11 +622,12 @@ namespace CompZipControl
 
 			// The parent folder is the text up to and including the last separator, so an archive in
 			// the root checks "\". It is created on request so the final move has somewhere to go.
-			if (!Directory.Exists(txtCompressSave.Text.Substring(0,txtCompressSave.Text.LastIndexOf(Path.DirectorySeparatorChar.ToString())+1)))
+			string outputFolder = txtCompressSave.Text.Substring(0,txtCompressSave.Text.LastIndexOf(Path.DirectorySeparatorChar.ToString())+1);
+			if (!Directory.Exists(outputFolder))
 			{
-				if (MessageBox.Show("Output folder: " + txtCompressSave.Text.Substring(0,txtCompressSave.Text.LastIndexOf(Path.DirectorySeparatorChar.ToString())+1) + " doesn't exist. \n Create it?", "AlvoDex", MessageBoxButtons.OKCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == DialogResult.OK)
+				if (MessageBox.Show("Output folder: " + outputFolder + " doesn't exist. \n Create it?", "AlvoDex", MessageBoxButtons.OKCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == DialogResult.OK)
 				{
-					Directory.CreateDirectory(txtCompressSave.Text.Substring(0,txtCompressSave.Text.LastIndexOf(Path.DirectorySeparatorChar.ToString())+1));
+					Directory.CreateDirectory(outputFolder);
 				}
 				else return;
 			}
