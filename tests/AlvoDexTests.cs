@@ -163,7 +163,8 @@ public class AlvoDexTests : DeviceFolders
 		new CompZip().CreateBackup(new ArrayList { src + "/a.txt", src + "/sub/b.txt" }, zip);
 		File.Delete(src + "/a.txt");
 		File.Delete(src + "/sub/b.txt");
-		frmMain f = ExtractTab(zip, dir, type);
+		// The output box, disabled in the restore modes, is not asked about.
+		frmMain f = ExtractTab(zip, "", type);
 		string cwd = Environment.CurrentDirectory;
 		Environment.CurrentDirectory = "/";
 		try { Ui.Click(f, "btnExtract_Click"); }

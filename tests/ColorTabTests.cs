@@ -81,6 +81,37 @@ public class ColorTabTests : Guarded
 	}
 
 	[Fact]
+	public void AListThatFitsStartsAtItsFirstRow()
+	{
+		ColorTabSelector list = form.listTabs.ColorTabSelector;
+		list.Height = 60;
+		System.Data.DataTable rows = new System.Data.DataTable();
+		rows.Columns.Add("TabName", typeof(string));
+		for (int i = 0; i < 10; i++) rows.Rows.Add("page " + i);
+		Ui.Call(list, "set_DataSource", rows);
+		Ui.Call(list, "set_TopRowIndex", 5);
+		rows = rows.Copy();
+		while (rows.Rows.Count > 1) rows.Rows.RemoveAt(1);
+		Ui.Call(list, "set_DataSource", rows);
+		Assert.Equal(0, Ui.Call(list, "get_TopRowIndex"));
+	}
+
+	[Fact]
+	public void ShapesAreDrawnInsideTheirRectangle()
+	{
+		Type shapes = typeof(ColorTab).Assembly.GetType("NORSALIO.ColorTab.DrawShape");
+		foreach (string shape in new[] { "Diamond", "Square", "Circle" })
+		{
+			Bitmap bmp = new Bitmap(40, 40);
+			using (Graphics g = Graphics.FromImage(bmp))
+				shapes.GetMethod(shape, System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic)
+					.Invoke(null, new object[] { g, new Rectangle(20, 20, 10, 10), Color.Red, false, Color.Black });
+			Assert.Equal(Color.Red.ToArgb(), bmp.GetPixel(25, 25).ToArgb());
+			Assert.Equal(0, bmp.GetPixel(5, 5).A);
+		}
+	}
+
+	[Fact]
 	public void WithNoPageThereIsNoSelectedTab()
 	{
 		ColorTab tabs = new ColorTab();
@@ -98,5 +129,21 @@ public class ColorTabTests : Guarded
 		var widths = tabs.ColorTabPages.Cast<ColorTabPage>().Select(p => p.Width).ToArray();
 		Assert.Equal(tabs.Width - 4, widths[3]);
 		Assert.All(widths.Where((w, i) => i != 3), w => Assert.Equal(0, w));
+	}
+}
+
+public class ColorButtonTests : Guarded
+{
+	[Fact]
+	public void AGradientButtonPaintsWhenItHasNoHeight()
+	{
+		Form f = new Form();
+		NORSALIO.ColorButton.ColorButton b = new NORSALIO.ColorButton.ColorButton { DrawGradient = true };
+		f.Controls.Add(b);
+		f.Show();
+		b.Height = 0;
+		using (Graphics g = Graphics.FromImage(new Bitmap(1, 1)))
+			Ui.Call(b, "OnPaint", new PaintEventArgs(g, Rectangle.Empty));
+		f.Dispose();
 	}
 }

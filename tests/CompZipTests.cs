@@ -70,6 +70,20 @@ public class CompZipTests : Guarded
 	}
 
 	[Fact]
+	public void ExtractKeepsEveryEntryInsideTheOutputFolder()
+	{
+		string dir = Ui.TempDir(), zip = Path.Combine(dir, "a.zip"), output = Path.Combine(dir, "out");
+		using (var zo = new ZipOutputStream(File.Create(zip)))
+			zo.PutNextEntry(new ZipEntry("../up.txt"));
+		bool result = true;
+		var seen = Ui.Answer(() => result = new CompZip().ExtractArchive(zip, output), Ui.Press("OK"));
+		Assert.Contains("Error extracting file", seen[0]);
+		Assert.False(result);
+		Assert.Throws<IOException>(() => new CompZip().ExtractArchiveSelective(zip, output, new[] { "../up.txt" }));
+		Assert.False(File.Exists(Path.Combine(dir, "up.txt")));
+	}
+
+	[Fact]
 	public void SelectiveExtractWritesOnlyTheNamedEntries()
 	{
 		string dir = Ui.TempDir(), zip = Path.Combine(dir, "a.zip"), output = Path.Combine(dir, "out");

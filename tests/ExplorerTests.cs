@@ -64,6 +64,8 @@ public class ExplorerTests : Guarded
 		Assert.Equal(new object[] { dir + "/a.txt" }, ex.FileName.ToArray());
 		Ui.Get<TextBox>(ex, "txtFileName").Text = "new.zip";
 		Assert.Equal(new object[] { dir + "/new.zip" }, ex.FileName.ToArray());
+		tv.SelectedNode = Node(tv, "/tmp");
+		Assert.Equal(new object[] { "/tmp" }, ex.FileName.ToArray());
 	}
 
 	[Fact]
@@ -72,12 +74,30 @@ public class ExplorerTests : Guarded
 		string dir = Ui.TempDir();
 		Ui.Write(Path.Combine(dir, "f", "a.txt"), "a");
 		Ui.Write(Path.Combine(dir, "f", "s", "b.txt"), "b");
+		Directory.CreateDirectory(dir + "/e1");
+		Directory.CreateDirectory(dir + "/e2");
 		TreeView tv;
 		Explorer ex = Browse(out tv, true);
 		Node(tv, Path.GetDirectoryName(dir)).Expand();
 		Node(tv, dir).Expand();
 		Node(tv, dir + "/f").Checked = true;
 		Assert.Equal(new[] { dir + "/f", dir + "/f/s", dir + "/f/s/b.txt", dir + "/f/a.txt" }, ex.FileName.Cast<string>());
+		Node(tv, dir + "/f").Checked = false;
+		Node(tv, dir + "/e1").Checked = true;
+		Node(tv, dir + "/e2").Checked = true;
+		Assert.Equal(new[] { dir + "/e1", dir + "/e2" }, ex.FileName.Cast<string>());
+	}
+
+	[Fact]
+	public void TheControlFillsItsParentAndCanLeaveIt()
+	{
+		Form f = new Form();
+		Explorer ex = new Explorer();
+		f.Controls.Add(ex);
+		Assert.Equal(f.Size, ex.Size);
+		f.Controls.Remove(ex);
+		Assert.Null(ex.Parent);
+		f.Dispose();
 	}
 
 	[Fact]
@@ -139,6 +159,12 @@ public class ExplorerTests : Guarded
 		tv.SelectedNode = Node(tv, dir + "/Copy of a.txt");
 		Ui.Answer(() => Ui.Click(ex, "miDelete_Click"), Ui.Press("OK"));
 		Assert.False(File.Exists(dir + "/Copy of a.txt"));
+		Ui.Write(dir + "/to/sub/locked.txt", "l");
+		File.SetAttributes(dir + "/to/sub/locked.txt", FileAttributes.ReadOnly);
+		tv.SelectedNode = Node(tv, dir + "/to");
+		var seen = Ui.Answer(() => Ui.Click(ex, "miDelete_Click"), Ui.Press("OK"), Ui.Press("Cancel"));
+		Assert.Contains("locked.txt is a ReadOnly file", seen[1]);
+		Assert.True(File.Exists(dir + "/to/sub/locked.txt"));
 	}
 }
 
@@ -179,6 +205,8 @@ public class OpenSaveDialogTests : Guarded
 		Ui.Write(Path.Combine(dir, "f", "a.txt"), "a");
 		TreeView tv;
 		OpenSaveDialog d = Dialog(dir, false, out tv);
+		Ui.Click(d, "btnOK_Click");
+		Assert.NotEqual(DialogResult.OK, d.DialogResult);
 		TreeNode f = tv.Nodes[0].Nodes[0];
 		tv.SelectedNode = f;
 		tv.SelectedNode = f.Nodes[0];
@@ -206,5 +234,20 @@ public class OpenSaveDialogTests : Guarded
 		Assert.True(Directory.Exists(dir + "/renamed"));
 		Assert.False(Directory.Exists(dir + "/made"));
 		Assert.Equal("renamed", tv.SelectedNode.Text);
+		Ui.Write(dir + "/a.txt", "a");
+		Ui.Write(dir + "/b.txt", "b");
+		tv.SelectedNode = tv.Nodes[0];
+		tv.SelectedNode = tv.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "a.txt");
+		var seen = Ui.Answer(() => Ui.Click(d, "miFolderRename_Click"), Ui.Type("b.txt"), Ui.Press("OK"));
+		Assert.Contains("Unable to rename", seen[1]);
+		Assert.Equal("a", File.ReadAllText(dir + "/a.txt"));
+		// A top-level folder is renamed in the root.
+		string top = "/alvodex-" + Guid.NewGuid().ToString("N");
+		Directory.CreateDirectory(top);
+		OpenSaveDialog d2 = Dialog(top, false, out tv);
+		tv.SelectedNode = tv.Nodes[0];
+		Ui.Answer(() => Ui.Click(d2, "miFolderRename_Click"), Ui.Type(top.Substring(1) + "-renamed"));
+		Assert.True(Directory.Exists(top + "-renamed"));
+		Directory.Delete(top + "-renamed");
 	}
 }

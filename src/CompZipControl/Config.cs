@@ -31,11 +31,12 @@ namespace CompZipControl
 		internal void Read()
 		{
 			string t = "";
+			StreamReader sr = null;
 			try
 			{
 				if(File.Exists(ConfigFilePath))
 				{
-					StreamReader sr = new StreamReader(ConfigFilePath);
+					sr = new StreamReader(ConfigFilePath);
 					// Each key is matched independently; a missing key keeps its default, and a
 					// repeated key lets the last line win.
 					while((t = sr.ReadLine())!= null)
@@ -81,21 +82,23 @@ namespace CompZipControl
 			}
 			catch(Exception e)
 			{
+				if(sr != null) sr.Close();
 				Error.ShowError(e,"ReadConfigFile","");
 			}
 		}
 
 		/// <summary>
-		/// Takes the text after the last colon, e.g. "CompressionLevel:6" gives "6"; a value
-		/// containing a colon keeps only its final part.
+		/// Takes the text after the first colon, e.g. "CompressionLevel:6" gives "6"; a value
+		/// containing a colon is kept whole.
 		/// </summary>
 		private string GetLineValue(string line)
 		{
-			return line.Substring(line.LastIndexOf(":")+1, line.Length - line.LastIndexOf(":") - 1);
+			return line.Substring(line.IndexOf(":")+1, line.Length - line.IndexOf(":") - 1);
 		}
 
 		internal void Write()
 		{
+			StreamWriter sw = null;
 			try
 			{
 				// Deletes and recreates the file so no stale lines survive; a failure in between
@@ -104,7 +107,7 @@ namespace CompZipControl
 				{
 					File.Delete(ConfigFilePath);
 				}
-				StreamWriter sw = File.CreateText(ConfigFilePath);
+				sw = File.CreateText(ConfigFilePath);
 				sw.WriteLine("IncludeSubFolders:" + cz.IncludeSubDirectories.ToString());
 				sw.WriteLine("UseRootDirectoryInArchive:" + cz.UseRootDirectoryInArchive.ToString());
 				sw.WriteLine("CompressionLevel:" + cz.CompressionLevel.ToString());
@@ -117,6 +120,7 @@ namespace CompZipControl
 			}
 			catch(Exception e)
 			{
+				if(sw != null) sw.Close();
 				Error.ShowError(e,"WriteConfigFile","");
 			}
 		}

@@ -725,11 +725,13 @@ namespace CompZipControl
 				if (!File.Exists(txtOpenArchive.Text))
 				{
 					MessageBox.Show("Selected archive file: " + txtOpenArchive.Text + " does not exist","AlvoDex");
+					osd.Dispose();
 					return;
 				}
 				if(!txtOpenArchive.Text.ToLower().EndsWith(".zip"))
 				{
 					MessageBox.Show("Selected archive file: " + txtOpenArchive.Text + " is not a .ZIP file","AlvoDex");
+					osd.Dispose();
 					return;
 				}
 

@@ -49,11 +49,12 @@ namespace LorraVan
 		internal void Read()
 		{
             string line = "";
+            StreamReader objReader = null;
 			try 
 			{
                 if(File.Exists(ConfigFilePath)==true)
                 {
-                    StreamReader objReader=new StreamReader(ConfigFilePath);
+                    objReader=new StreamReader(ConfigFilePath);
 
                     while((line= objReader.ReadLine())!=null)
                     {
@@ -107,23 +108,24 @@ namespace LorraVan
                     objReader.Close();
                 }
 			}
-			catch(Exception ex){Error.ShowError(ex,"ReadConfigFile","");}
+			catch(Exception ex){if(objReader != null) objReader.Close(); Error.ShowError(ex,"ReadConfigFile","");}
 		}
 
         // returns the value part of a line in the file
         private string GetLineValue(string line)
         {
-            return line.Substring(line.LastIndexOf(":") + 1);
+            return line.Substring(line.IndexOf(":") + 1);
         }
 
         // writes data to the config file
 		internal void Write()
 		{
+            StreamWriter objWriter = null;
 			try 
 			{
                 if(File.Exists(ConfigFilePath)==true)File.Delete(ConfigFilePath);
 
-                StreamWriter objWriter = File.CreateText(ConfigFilePath);
+                objWriter = File.CreateText(ConfigFilePath);
 				objWriter.WriteLine("IncludeSubFolders:" + this.cz.IncludeSubDirectories.ToString());
                 objWriter.WriteLine("UseRootDirectoryInArchive:" + this.cz.UseRootDirectoryInArchive.ToString());
                 objWriter.WriteLine("Backup:" + this.Backup.ToString());
@@ -150,7 +152,7 @@ namespace LorraVan
                 
                 objWriter.Close();
 			}
-			catch(Exception ex){Error.ShowError(ex,"WriteConfigFile","");}
+			catch(Exception ex){if(objWriter != null) objWriter.Close(); Error.ShowError(ex,"WriteConfigFile","");}
 		}
 	}
 }

@@ -1370,8 +1370,15 @@ namespace LorraVan
             cz.UseRootDirectoryInArchive = false;
             cz.IncludeSubDirectories = true;
             cz.CreateArchive(FileFunc.GetTempDir(), tempFile);
+            // Puts back the user's root directory and sub folder choices, which the build above overrode.
+            cz.UseRootDirectoryInArchive = bRootDir;
+            cz.IncludeSubDirectories = bSubDirs;
             // delete original archive
-            if (!FileFunc.DeleteFile(destinationArchive, true)) return false;
+            if (!FileFunc.DeleteFile(destinationArchive, true))
+            {
+                File.Delete(tempFile);
+                return false;
+            }
 
             // move the new archive into place
             File.Move(tempFile, destinationArchive);
@@ -1382,9 +1389,6 @@ namespace LorraVan
                 FileFunc.SetDirectoryAttributesNormal(FileFunc.GetTempDir());
                 Directory.Delete(FileFunc.GetTempDir(), true);
             }
-            // Puts back the user's root directory and sub folder choices, which the build above overrode.
-            cz.UseRootDirectoryInArchive = bRootDir;
-            cz.IncludeSubDirectories = bSubDirs;
             return true;
         }
         /// <summary>
@@ -1434,12 +1438,13 @@ namespace LorraVan
                 if (val)
                 {
                     key = OpenNETCF.Win32.Registry.ClassesRoot.OpenSubKey( @"\", true);
-                    key.CreateSubKey(".zip").SetValue("", "zipfile");
+                    using (OpenNETCF.Win32.RegistryKey zip = key.CreateSubKey(".zip"))
+                        zip.SetValue("", "zipfile");
                     OpenNETCF.Win32.RegistryKey zipKey = key.CreateSubKey("zipfile");
-                    zipKey.CreateSubKey("DefaultIcon").
-                        SetValue("", "\\Program Files\\AlvoDex\\AlvoDex.exe,0");
-                    zipKey.CreateSubKey("Shell" + "\\Open\\Command").SetValue("",
-                        "\"\\Program Files\\AlvoDex\\AlvoDex.exe\" \"%1\"");
+                    using (OpenNETCF.Win32.RegistryKey icon = zipKey.CreateSubKey("DefaultIcon"))
+                        icon.SetValue("", "\\Program Files\\AlvoDex\\AlvoDex.exe,0");
+                    using (OpenNETCF.Win32.RegistryKey command = zipKey.CreateSubKey("Shell" + "\\Open\\Command"))
+                        command.SetValue("", "\"\\Program Files\\AlvoDex\\AlvoDex.exe\" \"%1\"");
                     key.Close();
                     key.Dispose();
                     zipKey.Close();
@@ -1616,16 +1621,16 @@ namespace LorraVan
             else
             {
                 outputDir = txtExtractSave.Text.TrimEnd(Path.DirectorySeparatorChar);
-                outputDir = Path.GetFullPath(txtExtractSave.Text);
+                outputDir = Path.GetFullPath(outputDir);
             }
 
-            // check for output directory
-            if (!Directory.Exists(txtExtractSave.Text))
+            // check for output directory; the root of the restore modes is always there
+            if (!ExtractRestoreSelected() && !Directory.Exists(outputDir))
             {
                 if (MessageBox.Show("Folder: " + outputDir + " does not exist. \n Create it?",
                         "Extract Archive", MessageBoxButtons.OKCancel, MessageBoxIcon.Question,
                         MessageBoxDefaultButton.Button1) == DialogResult.OK)
-                    Directory.CreateDirectory(txtExtractSave.Text);
+                    Directory.CreateDirectory(outputDir);
                 else
                     return;
             }
@@ -1664,7 +1669,10 @@ namespace LorraVan
             {
                 txtOpenArchive.Text = open.explorer.FileName[0].ToString();
                 if (!ValidArchiveFile(txtOpenArchive.Text))
+                {
+                    open.Dispose();
                     return;
+                }
                 viewArchiveFileInfoList = new NORSALIO.ArchiveFileInfoList(txtOpenArchive.Text);
                 SortArchiveFileInfoList(ConfigFile.SortField);
                 FillListViewWithArchive();

@@ -16,9 +16,15 @@ namespace NORSALIO
 		
 			ZipInputStream zipInputStream = new ZipInputStream(File.OpenRead(ArchiveFilePath));
 			ZipEntry zipEntry;
-			while((zipEntry = zipInputStream.GetNextEntry()) != null)
-				this.Add(new ArchiveFileInfo(zipEntry.Name, zipEntry.DateTime, zipEntry.Size, zipEntry.CompressedSize));					
-			zipInputStream.Close();
+			try
+			{
+				while((zipEntry = zipInputStream.GetNextEntry()) != null)
+					this.Add(new ArchiveFileInfo(zipEntry.Name, zipEntry.DateTime, zipEntry.Size, zipEntry.CompressedSize));					
+			}
+			finally
+			{
+				zipInputStream.Close();
+			}
 		}
 
 		/* Internal Classes */

@@ -161,7 +161,7 @@ namespace NORSALIO
 		/// <returns>Returns whether archive was successfully extracted.</returns>
 		public bool RestoreArchive(string ArchiveFilePath)
 		{
-			return ExtractArchive(ArchiveFilePath, "");
+			return ExtractArchive(ArchiveFilePath, @"\");
 		}
 		
 		/// <summary>
@@ -191,6 +191,10 @@ namespace NORSALIO
 							FullOutPutPath = OutputDirectory + _PathSeparator + relPathFileName;
 						else
 							FullOutPutPath = relPathFileName;
+
+						//an entry may not leave the output directory
+						if(OutputDirectory != @"\" && !IsInsideDirectory(FullOutPutPath, OutputDirectory))
+							throw new IOException("Entry outside the output folder: " + relPathFileName);
 						
 						//Create directory structure if it doesn't already exist
 						if(OutputDirectory != @"\")
@@ -241,24 +245,29 @@ namespace NORSALIO
                         if (!FullOutPutPath.EndsWith("/") && !FullOutPutPath.EndsWith("\\"))
                         {
                             FileStream fileStream = File.Create(FullOutPutPath);
-
-                            //read file stream and write to zip 
-                            int size = 2048;
-                            byte[] data = new byte[2048];
-                            while (true)
+                            try
                             {
-                                size = zipInputStream.Read(data, 0, data.Length);
+                                //read file stream and write to zip 
+                                int size = 2048;
+                                byte[] data = new byte[2048];
+                                while (true)
+                                {
+                                    size = zipInputStream.Read(data, 0, data.Length);
 
-                                if(size > 0)
-                                    fileStream.Write(data, 0, size);
-                                else
-                                    break;
+                                    if(size > 0)
+                                        fileStream.Write(data, 0, size);
+                                    else
+                                        break;
+                                }
                             }
-                            fileStream.Close();
+                            finally
+                            {
+                                fileStream.Close();
+                            }
                         }
 					}
 
-                    if (zipEntry.ExternalFileAttributes != -1)
+                    if (relPathFileName != String.Empty && zipEntry.ExternalFileAttributes != -1)
                         new FileInfo(FullOutPutPath).Attributes = (FileAttributes)zipEntry.ExternalFileAttributes;
 				}
 			} 
@@ -266,6 +275,7 @@ namespace NORSALIO
 			{
                 if(!this.SupressErrors && !this.SupressAllErrors)
         			System.Windows.Forms.MessageBox.Show("Error extracting file: " + FullOutPutPath ,"Extract");
+                return false;
 			}
             finally
             {
@@ -288,56 +298,70 @@ namespace NORSALIO
 			ZipInputStream zipInputStream = new ZipInputStream(File.OpenRead(ArchiveFilePath));
 			ZipEntry zipEntry;
 			string FullOutPutPath = "";
-			while ((zipEntry = zipInputStream.GetNextEntry()) != null)
+			try
 			{
-				string relPathFileName = zipEntry.Name;
-
-				if(relPathFileName != String.Empty)
+				while ((zipEntry = zipInputStream.GetNextEntry()) != null)
 				{
+					string relPathFileName = zipEntry.Name;
 
-                    foreach (string file in FileNames)
-                    {
-                        if (relPathFileName.Equals(file))
+					if(relPathFileName != String.Empty)
+					{
+
+                        foreach (string file in FileNames)
                         {
-                            //Create full directory which includes the RootDirectory
-                            if (OutputDirectory != @"\")
-                                FullOutPutPath = OutputDirectory + _PathSeparator + file;
-                            else
-                                FullOutPutPath = file;
-
-                            //Create directory structure if it doesn't already exist
-                            if (OutputDirectory != @"\")
-                                if (!Directory.Exists(Path.GetDirectoryName(FullOutPutPath)))
-                                    Directory.CreateDirectory(Path.GetDirectoryName(FullOutPutPath));
-
-
-
-                            //create new file stream based on a full path and filename from zip
-                            if (!FullOutPutPath.EndsWith("/") && !FullOutPutPath.EndsWith("\\"))
+                            if (relPathFileName.Equals(file))
                             {
-                                FileStream fileStream = File.Create(FullOutPutPath);
+                                //Create full directory which includes the RootDirectory
+                                if (OutputDirectory != @"\")
+                                    FullOutPutPath = OutputDirectory + _PathSeparator + file;
+                                else
+                                    FullOutPutPath = file;
 
-                                //read file stream and write to zip 
-                                int size = 2048;
-                                byte[] data = new byte[2048];
-                                while (true)
+                                //an entry may not leave the output directory
+                                if (OutputDirectory != @"\" && !IsInsideDirectory(FullOutPutPath, OutputDirectory))
+                                    throw new IOException("Entry outside the output folder: " + file);
+
+                                //Create directory structure if it doesn't already exist
+                                if (OutputDirectory != @"\")
+                                    if (!Directory.Exists(Path.GetDirectoryName(FullOutPutPath)))
+                                        Directory.CreateDirectory(Path.GetDirectoryName(FullOutPutPath));
+
+
+
+                                //create new file stream based on a full path and filename from zip
+                                if (!FullOutPutPath.EndsWith("/") && !FullOutPutPath.EndsWith("\\"))
                                 {
-                                    size = zipInputStream.Read(data, 0, data.Length);
-                                    if (size > 0)
-                                        fileStream.Write(data, 0, size);
-                                    else
-                                        break;
+                                    FileStream fileStream = File.Create(FullOutPutPath);
+                                    try
+                                    {
+                                        //read file stream and write to zip 
+                                        int size = 2048;
+                                        byte[] data = new byte[2048];
+                                        while (true)
+                                        {
+                                            size = zipInputStream.Read(data, 0, data.Length);
+                                            if (size > 0)
+                                                fileStream.Write(data, 0, size);
+                                            else
+                                                break;
+                                        }
+                                    }
+                                    finally
+                                    {
+                                        fileStream.Close();
+                                    }
                                 }
-                                fileStream.Close();
+                                if (zipEntry.ExternalFileAttributes != -1)
+                                    new FileInfo(FullOutPutPath).Attributes = (FileAttributes)zipEntry.ExternalFileAttributes;
                             }
-                            if (zipEntry.ExternalFileAttributes != -1)
-                                new FileInfo(FullOutPutPath).Attributes = (FileAttributes)zipEntry.ExternalFileAttributes;
                         }
-                    }
+					}
 				}
 			}
-
-			zipInputStream.Close();
+			finally
+			{
+				zipInputStream.Close();
+			}
 			return true;
 		}
 
@@ -402,32 +426,37 @@ namespace NORSALIO
             Crc32 crc32 = new Crc32();
             ZipOutputStream zipOutputStream = new ZipOutputStream(File.Open(OutputPath, FileMode.Create));
 
-            FileInfo fileInfo = new FileInfo(FilePath);
-            FileStream fileStream = File.OpenRead(FilePath);
-            byte[] fileContents = new byte[fileStream.Length];
+            try
+            {
+                FileInfo fileInfo = new FileInfo(FilePath);
+                FileStream fileStream = File.OpenRead(FilePath);
+                byte[] fileContents = new byte[fileStream.Length];
 
-            ZipEntry zipEntry = new ZipEntry(fileInfo.Name);
+                ZipEntry zipEntry = new ZipEntry(fileInfo.Name);
 
-            zipOutputStream.SetLevel(_CompressionLevel);
+                zipOutputStream.SetLevel(_CompressionLevel);
 
-            //read file into fileContent variable
-            fileStream.Read(fileContents, 0, fileContents.Length);
+                //read file into fileContent variable
+                fileStream.Read(fileContents, 0, fileContents.Length);
 
-            //setup value of new zip entry item
-            zipEntry.DateTime = DateTime.Now;
-            zipEntry.Size = fileStream.Length;
-            fileStream.Close();
+                //setup value of new zip entry item
+                zipEntry.DateTime = DateTime.Now;
+                zipEntry.Size = fileStream.Length;
+                fileStream.Close();
 
-            crc32.Reset();
-            crc32.Update(fileContents);
-            zipEntry.Crc = crc32.Value;
+                crc32.Reset();
+                crc32.Update(fileContents);
+                zipEntry.Crc = crc32.Value;
 
-            //create new zip entry & write byte to zip as unit
-            zipOutputStream.PutNextEntry(zipEntry);
-            zipOutputStream.Write(fileContents, 0, fileContents.Length);
-
-            zipOutputStream.Finish();
-            zipOutputStream.Close();
+                //create new zip entry & write byte to zip as unit
+                zipOutputStream.PutNextEntry(zipEntry);
+                zipOutputStream.Write(fileContents, 0, fileContents.Length);
+                zipOutputStream.Finish();
+            }
+            finally
+            {
+                zipOutputStream.Close();
+            }
 
             return true;
         }
@@ -456,11 +485,16 @@ namespace NORSALIO
 
             _RootDirLength = dirInfo.FullName.Length;
 
-            RecurseDirectory(dirInfo,zipOutputStream,crc32);
-
-            //close zip stream
-            zipOutputStream.Finish();
-            zipOutputStream.Close();
+            try
+            {
+                RecurseDirectory(dirInfo,zipOutputStream,crc32);
+                zipOutputStream.Finish();
+            }
+            finally
+            {
+                //close zip stream
+                zipOutputStream.Close();
+            }
 
             return true;
         }
@@ -537,6 +571,11 @@ namespace NORSALIO
 
             zipOutPutStream.Write(fileContents, 0, fileContents.Length);
 
+        }
+        private bool IsInsideDirectory(string path, string directory)
+        {
+            string root = Path.GetFullPath(directory).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
+            return Path.GetFullPath(path).StartsWith(root);
         }
         private string FormatPath(string path)
         {

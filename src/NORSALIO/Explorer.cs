@@ -383,18 +383,13 @@ namespace NORSALIO
 			}
 		}
 		/// <summary>
-		/// Setting Checked here raises tv_AfterCheck for each child as well.
+		/// Setting Checked here raises tv_AfterCheck for each child as well, which counts it.
 		/// </summary>
 		private void RecurseCheckNodes(TreeNode tn, bool check)
 		{
 			for (int x = 0; x < tn.Nodes.Count; x++)
 			{
 				tn.Nodes[x].Checked = check;
-				
-				if (check)
-					_checkedItems++;
-				else
-					_checkedItems--;
 
 				RecurseCheckNodes(tn.Nodes[x], check);
 			}
@@ -437,7 +432,8 @@ namespace NORSALIO
 
 				foreach (DirectoryInfo di in d.GetDirectories())
 				{
-					RecurseSetFileAttributesNormal(FormatPath(di.FullName), ShowWarnings);
+					if (!RecurseSetFileAttributesNormal(FormatPath(di.FullName), ShowWarnings))
+						return false;
 				}
 			}
 			catch (Exception)
@@ -561,7 +557,8 @@ namespace NORSALIO
 		protected override void OnParentChanged(EventArgs e)
 		{
 			base.OnParentChanged (e);
-			this.Size = new Size(Parent.Width, Parent.Height);
+			if (Parent != null)
+				this.Size = new Size(Parent.Width, Parent.Height);
 		}
 			
 		/// <summary>
@@ -589,13 +586,11 @@ namespace NORSALIO
 				tv.EndUpdate();
 				Cursor.Current = Cursors.Default;
 			}
+
+			if (e.Node.Checked)
+				_checkedItems++;
 			else
-			{
-				if (e.Node.Checked)
-					_checkedItems++;
-				else
-					_checkedItems--;
-			}
+				_checkedItems--;
 		}
 
 		private void tv_AfterSelect(object sender, TreeViewEventArgs e)
@@ -670,7 +665,7 @@ namespace NORSALIO
 						{
 							if (iw.Name.Length > 0)
 							{
-								string s = tv.SelectedNode.Parent.FullPath + _PathSeparator + iw.Name;
+								string s = (tv.SelectedNode.Parent == null ? "" : tv.SelectedNode.Parent.FullPath) + _PathSeparator + iw.Name;
 								
 								if (!Directory.Exists(FormatPath(s)))
 								{
@@ -790,11 +785,11 @@ namespace NORSALIO
 					if (iw.Name.Length > 0)
 					{
 						TreeNode tn;
-						if (File.Exists(FormatPath(tv.SelectedNode.FullPath)))
+						if (tv.SelectedNode != null && File.Exists(FormatPath(tv.SelectedNode.FullPath)))
 						{
 							Directory.CreateDirectory(FormatPath(tv.SelectedNode.Parent.FullPath + _PathSeparator + iw.Name));
 							tn = new TreeNode(iw.Name);;
-							tv.SelectedNode.Parent.Nodes.Add(iw.Name);
+							tv.SelectedNode.Parent.Nodes.Add(tn);
 							tv.SelectedNode = tn;
 						}
 						else
@@ -805,7 +800,7 @@ namespace NORSALIO
 								Directory.CreateDirectory(_PathSeparator + iw.Name);
 
 							tn = new TreeNode(iw.Name);;
-							tv.SelectedNode.Nodes.Add(iw.Name);
+							(tv.SelectedNode != null ? tv.SelectedNode.Nodes : tv.Nodes).Add(tn);
 							tv.SelectedNode = tn;
 						}
 					}
@@ -967,7 +962,7 @@ namespace NORSALIO
 				{
 					if (_FileName[0].ToString().Length > 0)
 					{
-						_FileName[0] = Path.GetDirectoryName(_FileName[0].ToString()) 
+						_FileName[0] = Path.GetDirectoryName(_FileName[0].ToString()).TrimEnd(_PathSeparator[0]) 
 							+ _PathSeparator + txtFileName.Text;
 					}
 				}

@@ -421,8 +421,12 @@ namespace OpenSaveDialogCtl
 			else
 			{
 				// Tested against the unformatted path; a selected directory gets a trailing
-				// separator so the caller can tell it from a file. A null SelectedNode throws
-				// here.
+				// separator so the caller can tell it from a file. With nothing selected the
+				// dialog stays open.
+				if (treeView1.SelectedNode == null)
+				{
+					return;
+				}
 				if (Directory.Exists(treeView1.SelectedNode.FullPath))
 				{
 					_FileName.Add(FormatPath(treeView1.SelectedNode.FullPath) + PathSeparator);
@@ -481,36 +485,43 @@ namespace OpenSaveDialogCtl
 
 		private void miFolderRename_Click(object sender, System.EventArgs e)
 		{
-			if(treeView1.SelectedNode != null)
+			try
 			{
-				if(Directory.Exists(FormatPath(treeView1.SelectedNode.FullPath)))
+				if(treeView1.SelectedNode != null)
 				{
-					TextInputDialog s = new TextInputDialog();
-					s.Name = treeView1.SelectedNode.Text;
-					if(s.ShowDialog() == DialogResult.OK)
+					if(Directory.Exists(FormatPath(treeView1.SelectedNode.FullPath)))
 					{
-						if(s.Name.Length>0)
+						TextInputDialog s = new TextInputDialog();
+						s.Name = treeView1.SelectedNode.Text;
+						if(s.ShowDialog() == DialogResult.OK)
 						{
-							// The target is built from the parent's FullPath without FormatPath,
-							// and a top-level node has no Parent, which throws.
-							Directory.Move(FormatPath(treeView1.SelectedNode.FullPath), treeView1.SelectedNode.Parent.FullPath + PathSeparator + s.Name);
-							treeView1.SelectedNode.Text = s.Name;
+							if(s.Name.Length>0)
+							{
+								// The target is built from the parent's FullPath without FormatPath; a
+								// top-level node has no Parent, so its target is in the root.
+								Directory.Move(FormatPath(treeView1.SelectedNode.FullPath), (treeView1.SelectedNode.Parent == null ? "" : treeView1.SelectedNode.Parent.FullPath) + PathSeparator + s.Name);
+								treeView1.SelectedNode.Text = s.Name;
+							}
+						}
+					}
+					if(File.Exists(FormatPath(treeView1.SelectedNode.FullPath)))
+					{
+						TextInputDialog s = new TextInputDialog();
+						s.Name = treeView1.SelectedNode.Text;
+						if(s.ShowDialog() == DialogResult.OK)
+						{
+							if(s.Name.Length>0)
+							{
+								File.Move(FormatPath(treeView1.SelectedNode.FullPath), FormatPath(treeView1.SelectedNode.Parent.FullPath) + PathSeparator + s.Name);
+								treeView1.SelectedNode.Text = s.Name;
+							}
 						}
 					}
 				}
-				if(File.Exists(FormatPath(treeView1.SelectedNode.FullPath)))
-				{
-					TextInputDialog s = new TextInputDialog();
-					s.Name = treeView1.SelectedNode.Text;
-					if(s.ShowDialog() == DialogResult.OK)
-					{
-						if(s.Name.Length>0)
-						{
-							File.Move(FormatPath(treeView1.SelectedNode.FullPath), FormatPath(treeView1.SelectedNode.Parent.FullPath) + PathSeparator + s.Name);
-							treeView1.SelectedNode.Text = s.Name;
-						}
-					}
-				}
+			}
+			catch(Exception)
+			{
+				MessageBox.Show("Unable to rename", "Open Save Dialog");
 			}
 		}
 		
@@ -542,6 +553,7 @@ namespace OpenSaveDialogCtl
 			}
 			catch(Exception) 
 			{
+				MessageBox.Show("Unable to delete", "Open Save Dialog");
 			}
 		}
 		
@@ -550,14 +562,14 @@ namespace OpenSaveDialogCtl
 			TextInputDialog s = new TextInputDialog();
 			try 
 			{
-				s.Name = treeView1.SelectedNode.Text;
+				s.Name = treeView1.SelectedNode == null ? "" : treeView1.SelectedNode.Text;
 				if(s.ShowDialog() == DialogResult.OK)
 				{
 					if(s.Name.Length > 0)
 					{
 						// With a file selected the new folder goes beside it, under the file's
 						// parent; otherwise it goes inside the selected folder.
-						if(File.Exists(FormatPath(treeView1.SelectedNode.FullPath)))
+						if(treeView1.SelectedNode != null && File.Exists(FormatPath(treeView1.SelectedNode.FullPath)))
 						{
 							Directory.CreateDirectory(FormatPath(treeView1.SelectedNode.Parent.FullPath + PathSeparator + s.Name));
 							TreeNode tn = new TreeNode(s.Name);
@@ -575,13 +587,16 @@ namespace OpenSaveDialogCtl
 								Directory.CreateDirectory(PathSeparator + s.Name);
 							}
 							TreeNode tn = new TreeNode(s.Name);
-							treeView1.SelectedNode.Nodes.Add(tn);
+							(treeView1.SelectedNode == null ? treeView1.Nodes : treeView1.SelectedNode.Nodes).Add(tn);
 							treeView1.SelectedNode = tn;
 						}
 					}
 				}
 			}
-			catch(Exception) {}
+			catch(Exception)
+			{
+				MessageBox.Show("Unable to create folder", "Open Save Dialog");
+			}
 		}
 		#endregion
 	}
@@ -710,7 +725,7 @@ namespace OpenSaveDialogCtl
 		
 		private void btnOK_Click(object sender, System.EventArgs e)
 		{
-			if(btnOK.Text.Length>0)
+			if(txtNewName.Text.Length>0)
 			{
 				_Name = txtNewName.Text;
 				DialogResult = DialogResult.OK;

@@ -220,6 +220,9 @@ namespace NORSALIO.ColorButton {
 		/// disabled button keeps the down fill and border.
 		/// </summary>
 		private void CollectColors() {
+			if(m_brush != null) m_brush.Dispose();
+			if(m_textBrush != null) m_textBrush.Dispose();
+			if(m_pen != null) m_pen.Dispose();
 			if(m_State == State.Up) {
 				m_brush = new SolidBrush(m_BackColor);
 				m_textBrush = new SolidBrush(m_ForeColor);
@@ -230,7 +233,10 @@ namespace NORSALIO.ColorButton {
 				m_pen = new Pen(m_ForeDownColor);
 			}
 
-			if(!Enabled) m_textBrush = new SolidBrush(m_ForeColorDisabled);
+			if(!Enabled) {
+				m_textBrush.Dispose();
+				m_textBrush = new SolidBrush(m_ForeColorDisabled);
+			}
 		}
 
 		private void DrawColorButton(Graphics g) {
@@ -280,6 +286,7 @@ namespace NORSALIO.ColorButton {
 					g.Clear(m_BackDownColor);
 					}
 				}
+			_ImageAttribute.Dispose();
 			DrawStringToButton(g);
 			DrawIconToButton(g);
 		}
@@ -356,6 +363,7 @@ namespace NORSALIO.ColorButton {
 					} catch(Exception) {
 					g.DrawImage(m_Icon, _Dest, _ImgPos, GraphicsUnit.Pixel);
 					}
+				_ImageAttribute.Dispose();
 				}
 			}
 

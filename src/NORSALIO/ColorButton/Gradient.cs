@@ -17,6 +17,8 @@ namespace NORSALIO.ColorButton
 		private static void DrawVertical(Graphics g,Rectangle r,Color start, Color end, int shape)
 		{
 			int  cnt=r.Height;
+			if(cnt==0)
+				return;
 			int  step=r.Height/cnt;
 			
 			float R=(float)(start.R);
@@ -30,10 +32,13 @@ namespace NORSALIO.ColorButton
 			
 			for(int i=0;i<r.Height;i+=step)
 			{
-				if(shape==0)
-					g.FillRectangle(new SolidBrush(Color.FromArgb((int)R,(int)G,(int)B)),step,i,r.Width,step);
-				else
-					g.FillEllipse(new SolidBrush(Color.FromArgb((int)R,(int)G,(int)B)),step,i,r.Width,step);
+				using(SolidBrush b=new SolidBrush(Color.FromArgb((int)R,(int)G,(int)B)))
+				{
+					if(shape==0)
+						g.FillRectangle(b,0,i,r.Width,step);
+					else
+						g.FillEllipse(b,0,i,r.Width,step);
+				}
 			    if((rInc>0 && R<end.R)||(rInc<0 && R>end.R))
 					R+=rInc;	
 			    if((gInc>0 && G<end.G)||(gInc<0 && G>end.G))
@@ -49,6 +54,8 @@ namespace NORSALIO.ColorButton
 		private static void DrawHorizontal(Graphics g,Rectangle r,Color start, Color end, int shape)
 		{
 			int  cnt=r.Width;
+			if(cnt==0)
+				return;
 			int  step=r.Width/cnt;
 			
 			float R=(float)(start.R);
@@ -62,10 +69,13 @@ namespace NORSALIO.ColorButton
 			
 			for(int i=0;i<r.Width;i+=step)
 			{
-				if(shape==0)
-					g.FillRectangle(new SolidBrush(Color.FromArgb((int)R,(int)G,(int)B)),i,0,step,r.Height);
-				else
-					g.FillEllipse(new SolidBrush(Color.FromArgb((int)R,(int)G,(int)B)),i,0,step,r.Height);
+				using(SolidBrush b=new SolidBrush(Color.FromArgb((int)R,(int)G,(int)B)))
+				{
+					if(shape==0)
+						g.FillRectangle(b,i,0,step,r.Height);
+					else
+						g.FillEllipse(b,i,0,step,r.Height);
+				}
 			    if((rInc>0 && R<end.R)||(rInc<0 && R>end.R))
 					R+=rInc;	
 			    if((gInc>0 && G<end.G)||(gInc<0 && G>end.G))

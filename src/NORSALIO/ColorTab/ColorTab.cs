@@ -294,7 +294,7 @@ namespace NORSALIO.ColorTab
                     )
                     DrawTabSelectorButton(_YPosition);
             }
-
+            _solidBrush.Dispose();
         }
 
         /// <summary>
@@ -505,19 +505,21 @@ namespace NORSALIO.ColorTab
         {
             if (!_TabStyle.ShowBorder) return;
 
+            Pen _pen = new Pen(_TabStyle.BorderColor);
             switch (this.ColorTabPosition)
             {
                 case ColorTabPosition.Top:
-                    _Graphics.DrawLine(new Pen(_TabStyle.BorderColor), 0, _ScaleTabHeight, 0, this.Bottom - 1);
-                    _Graphics.DrawLine(new Pen(_TabStyle.BorderColor), 0, this.Bottom - 1, this.Right - 1, this.Bottom - 1);
-                    _Graphics.DrawLine(new Pen(_TabStyle.BorderColor), this.Right - 1, this.Bottom - 1, this.Right - 1, _ScaleTabHeight);
+                    _Graphics.DrawLine(_pen, 0, _ScaleTabHeight, 0, this.Bottom - 1);
+                    _Graphics.DrawLine(_pen, 0, this.Bottom - 1, this.Right - 1, this.Bottom - 1);
+                    _Graphics.DrawLine(_pen, this.Right - 1, this.Bottom - 1, this.Right - 1, _ScaleTabHeight);
                     break;
                 case ColorTabPosition.Bottom:
-                    _Graphics.DrawLine(new Pen(_TabStyle.BorderColor), 0, 0, 0, this.Bottom - _ScaleTabHeight);
-                    _Graphics.DrawLine(new Pen(_TabStyle.BorderColor), 0, 0, this.Right - 1, 0);
-                    _Graphics.DrawLine(new Pen(_TabStyle.BorderColor), this.Right - 1, 0, this.Right - 1, this.Bottom - _ScaleTabHeight);
+                    _Graphics.DrawLine(_pen, 0, 0, 0, this.Bottom - _ScaleTabHeight);
+                    _Graphics.DrawLine(_pen, 0, 0, this.Right - 1, 0);
+                    _Graphics.DrawLine(_pen, this.Right - 1, 0, this.Right - 1, this.Bottom - _ScaleTabHeight);
                     break;
             }
+            _pen.Dispose();
         }
 
         private void DrawImage(Rectangle r, Bitmap bmp, bool transparent)
@@ -533,6 +535,9 @@ namespace NORSALIO.ColorTab
 
             _Graphics.DrawImage
                 (bmp, r, 0, 0, bmp.Width, bmp.Height, GraphicsUnit.Pixel, _imageAttributes);
+            // The callers pass the copy that the image list hands out for each read.
+            _imageAttributes.Dispose();
+            bmp.Dispose();
         }
 
         private void TabSelectorList_Click(object s, EventArgs e)
@@ -682,7 +687,7 @@ namespace NORSALIO.ColorTab
                 _ColorTabSelector.Bounds = new Rectangle(this.Right - _Width - 2, this.Top + _ScaleTabHeight, _Width, Math.Min(this.Parent.Height - this.Top, (tempTable.Rows.Count + 1) * ManualScale.Height(_Graphics, _Height)) + 2);
             else
             {
-                int h = Math.Min(this.Parent.Height - this.Top, (tempTable.Rows.Count + 1) * ManualScale.Height(_Graphics, _Height));
+                int h = Math.Min(this.Bottom - _ScaleTabHeight, (tempTable.Rows.Count + 1) * ManualScale.Height(_Graphics, _Height));
                 // At the bottom the list opens upward, ending at the top of the strip.
                 _ColorTabSelector.Bounds = new Rectangle(this.Right - _Width - 2, this.Bottom - _ScaleTabHeight - h, _Width, h);
             }
@@ -793,7 +798,15 @@ namespace NORSALIO.ColorTab
         public ColorTabStyle ColorTabStyle
         {
             get { return _TabStyle; }
-            set { _TabStyle = value; InvalidateTabs(); }
+            set
+            {
+                _TabStyle.ColorTabStyleChanged -= new System.EventHandler(ColorTabStyleChanged);
+                _TabStyle.ColorTabAreaStyleChanged -= new System.EventHandler(ColorTabAreaStyleChanged);
+                _TabStyle = value;
+                _TabStyle.ColorTabStyleChanged += new System.EventHandler(ColorTabStyleChanged);
+                _TabStyle.ColorTabAreaStyleChanged += new System.EventHandler(ColorTabAreaStyleChanged);
+                InvalidateTabs();
+            }
         }
 
         public ColorTabSeparator ColorTabSeparator
@@ -805,7 +818,17 @@ namespace NORSALIO.ColorTab
         public ColorTabSelector ColorTabSelector
         {
             get { return _ColorTabSelector; }
-            set { _ColorTabSelector = value; InvalidateTabs();  }
+            set
+            {
+                _ColorTabSelector.Click -= new System.EventHandler(TabSelectorList_Click);
+                _ColorTabSelector.LostFocus -= new System.EventHandler(TabSelectorList_LostFocus);
+                _ColorTabSelector.Changed -= new System.EventHandler(TabSelector_Changed);
+                _ColorTabSelector = value;
+                _ColorTabSelector.Click += new System.EventHandler(TabSelectorList_Click);
+                _ColorTabSelector.LostFocus += new System.EventHandler(TabSelectorList_LostFocus);
+                _ColorTabSelector.Changed += new System.EventHandler(TabSelector_Changed);
+                InvalidateTabs();
+            }
         }
         #endregion
     }
@@ -874,8 +897,8 @@ namespace NORSALIO.ColorTab
 
             for (int w = 0; w < rect.Height; w += _steps)
             {
-                g.FillRectangle(new SolidBrush(Color.FromArgb((int)deltaR, (int)deltaG, (int)deltaB)),
-                    _steps + rect.Left, w + rect.Top, rect.Width, _steps);
+                using (SolidBrush b = new SolidBrush(Color.FromArgb((int)deltaR, (int)deltaG, (int)deltaB)))
+                    g.FillRectangle(b, _steps + rect.Left, w + rect.Top, rect.Width, _steps);
                 // Each channel moves toward its end value and stops once it reaches it. This keeps
                 // float drift from passing the end colour.
                 if ((dR > 0 && deltaR < end.R) || (dR < 0 && deltaR > end.R)) deltaR += dR;
@@ -899,8 +922,8 @@ namespace NORSALIO.ColorTab
 
             for (int w = 0; w < rect.Width; w += _steps)
             {
-                g.FillRectangle(new SolidBrush(Color.FromArgb((int)deltaR, (int)deltaG, (int)deltaB)),
-                    w + rect.Left, rect.Top, _steps, rect.Height);
+                using (SolidBrush b = new SolidBrush(Color.FromArgb((int)deltaR, (int)deltaG, (int)deltaB)))
+                    g.FillRectangle(b, w + rect.Left, rect.Top, _steps, rect.Height);
                 if ((dR > 0 && deltaR < end.R) || (dR < 0 && deltaR > end.R)) deltaR += dR;
                 if ((dG > 0 && deltaG < end.G) || (dG < 0 && deltaG > end.G)) deltaG += dG;
                 if ((dB > 0 && deltaB < end.B) || (dB < 0 && deltaB > end.B)) deltaB += dB;

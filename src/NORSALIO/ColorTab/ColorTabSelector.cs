@@ -358,6 +358,7 @@ namespace NORSALIO.ColorTab
 			else 
 			{
 				this._ScrollBar.Visible = false;
+				this._ScrollBar.Value = 0;
 			}
 		}
 		
@@ -409,7 +410,8 @@ namespace NORSALIO.ColorTab
 				this.OnPaintColumns (e);
 				this.OnPaintRows (e);
 			}
-			e.Graphics.DrawRectangle (new Pen (this._BorderColor), new Rectangle (0, 0, this.Width - 1, this.Height - 1));
+			using (Pen p = new Pen (this._BorderColor))
+				e.Graphics.DrawRectangle (p, new Rectangle (0, 0, this.Width - 1, this.Height - 1));
 		}//end method OnPaint
 
 		internal virtual void OnPaintColumns (PaintEventArgs e) 
@@ -428,11 +430,14 @@ namespace NORSALIO.ColorTab
 				}
 				else
 				{
-					e.Graphics.FillRectangle (new SolidBrush (this._HeaderBackColor), bounds);
+					using (SolidBrush b = new SolidBrush (this._HeaderBackColor))
+						e.Graphics.FillRectangle (b, bounds);
 				}
-				StringTools.DrawCenteredText (item.HeaderText, new SolidBrush (this.HeaderForeColor), this.HeaderFont, e.Graphics, bounds);
+				using (SolidBrush b = new SolidBrush (this.HeaderForeColor))
+					StringTools.DrawCenteredText (item.HeaderText, b, this.HeaderFont, e.Graphics, bounds);
 				
-				e.Graphics.DrawRectangle (new Pen (this._BorderColor), bounds);
+				using (Pen p = new Pen (this._BorderColor))
+					e.Graphics.DrawRectangle (p, bounds);
 			}
 		}//end method OnPaintColumns
 		
@@ -470,12 +475,14 @@ namespace NORSALIO.ColorTab
 					{
 						newBounds = new Rectangle (0, yPos, this.Width, this._RowHeight);
 					}
-					e.Graphics.DrawRectangle (new Pen (this.BorderColorSelected), newBounds);
+					using (Pen p = new Pen (this.BorderColorSelected))
+						e.Graphics.DrawRectangle (p, newBounds);
 				} 
 				else 
 				{
 					// Unselected rows get a one-pixel separator on their last line.
-					e.Graphics.FillRectangle (new SolidBrush (this.RowSeparatorColor), 0, yPos + this._RowHeight - 1, this.Width, 1);
+					using (SolidBrush b = new SolidBrush (this.RowSeparatorColor))
+						e.Graphics.FillRectangle (b, 0, yPos + this._RowHeight - 1, this.Width, 1);
 				}
 				yPos += this._RowHeight;
 				
@@ -487,7 +494,8 @@ namespace NORSALIO.ColorTab
 				}
 			}
 			// Fills the space below the last row in the system dark control colour.
-			e.Graphics.FillRectangle (new SolidBrush (SystemColors.ControlDark), new Rectangle (0, yPos, this.Width, this.Height - yPos));
+			using (SolidBrush b = new SolidBrush (SystemColors.ControlDark))
+				e.Graphics.FillRectangle (b, new Rectangle (0, yPos, this.Width, this.Height - yPos));
 		}//end method OnPaintRows
 
 		#endregion//end region OnPaint

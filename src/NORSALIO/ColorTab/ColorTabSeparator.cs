@@ -131,7 +131,8 @@ namespace NORSALIO.ColorTab {
 			tmpRect.X = ParentTabArea.Right - 1;
 			tmpRect.Height = _ScaleHeight;
 			tmpRect.Width = _ScaleWidth;
-			g.FillRectangle((Brush)new SolidBrush(_StartColor), tmpRect);
+			using(SolidBrush b = new SolidBrush(_StartColor))
+				g.FillRectangle(b, tmpRect);
 		}
 
 		private void Draw3DSeparator(Graphics g) {
@@ -145,9 +146,11 @@ namespace NORSALIO.ColorTab {
 			tmpRect.X = ParentTabArea.Right - _ScaleWidth / 2;
 			tmpRect.Height = _ScaleHeight;
 			tmpRect.Width = _ScaleWidth / 2;
-			g.FillRectangle((Brush)new SolidBrush(_StartColor), tmpRect);
+			using(SolidBrush b = new SolidBrush(_StartColor))
+				g.FillRectangle(b, tmpRect);
 			tmpRect.X = ParentTabArea.Right;
-			g.FillRectangle((Brush)new SolidBrush(_EndColor), tmpRect);
+			using(SolidBrush b = new SolidBrush(_EndColor))
+				g.FillRectangle(b, tmpRect);
 		}
 
 		private void DrawGradientSeparator(Graphics g) {

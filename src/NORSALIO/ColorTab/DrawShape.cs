@@ -13,10 +13,10 @@ namespace NORSALIO.ColorTab
 	{
 		internal static void Diamond(Graphics g, Rectangle rct, Color color, bool showBorder, Color borderColor)
 		{
-			// The midpoint is half the width and height measured from the origin, not offset by
-			// rct.Left/Top, so a rectangle at (10,10,20,20) is centred at (10,10).
-			int xMid = (rct.Right - rct.Left) / 2;
-			int yMid = (rct.Bottom - rct.Top) / 2;
+			// The midpoint is the rectangle's centre, so a rectangle at (10,10,20,20) is centred at
+			// (20,20).
+			int xMid = rct.Left + (rct.Right - rct.Left) / 2;
+			int yMid = rct.Top + (rct.Bottom - rct.Top) / 2;
 			DiamondAtPoint(g, new Point(xMid, yMid), new Size(rct.Width, rct.Height), color, showBorder, borderColor);
 		}
 
@@ -42,9 +42,11 @@ namespace NORSALIO.ColorTab
 			diamond[3] = new Point(xMin, point.Y);
 
 			// draw the diamond .....
-			g.FillPolygon(new SolidBrush(color), diamond);
+			using (SolidBrush b = new SolidBrush(color))
+				g.FillPolygon(b, diamond);
 			if (showBorder)
-				g.DrawPolygon(new Pen(borderColor), diamond);
+				using (Pen p = new Pen(borderColor))
+					g.DrawPolygon(p, diamond);
 
 		}//end method DiamondAtPoint
 
@@ -66,19 +68,20 @@ namespace NORSALIO.ColorTab
 			triangle[2] = new Point(xMax, yMax);
 
 			// draw the triangle .....
-			g.FillPolygon(new SolidBrush(color), triangle);
+			using (SolidBrush b = new SolidBrush(color))
+				g.FillPolygon(b, triangle);
 			if (showBorder)
-				g.DrawPolygon(new Pen(borderColor), triangle);
+				using (Pen p = new Pen(borderColor))
+					g.DrawPolygon(p, triangle);
 		}//end method TriangleAtPoint
 
 		/// <summary>
-		/// Same midpoint rule as Diamond: computed from width and height alone, ignoring the
-		/// rectangle's position.
+		/// Same midpoint rule as Diamond: the rectangle's centre.
 		/// </summary>
 		internal static void Square(Graphics g, Rectangle rct, Color color, bool showBorder, Color borderColor)
 		{
-			int xMid = (rct.Right - rct.Left) / 2;
-			int yMid = (rct.Bottom - rct.Top) / 2;
+			int xMid = rct.Left + (rct.Right - rct.Left) / 2;
+			int yMid = rct.Top + (rct.Bottom - rct.Top) / 2;
 			SquareAtPoint(g, new Point(xMid, yMid), new Size(rct.Width, rct.Height), color, showBorder, borderColor);
 		}
 
@@ -89,9 +92,11 @@ namespace NORSALIO.ColorTab
 		internal static void SquareAtPoint(Graphics g, Point point, Size size, Color color, bool showBorder, Color borderColor)
 		{
 			Rectangle rect = new Rectangle(point.X - size.Width / 2, point.Y - size.Height / 2, size.Width, size.Height);
-			g.FillRectangle(new SolidBrush(color), rect);
+			using (SolidBrush b = new SolidBrush(color))
+				g.FillRectangle(b, rect);
 			if (showBorder)
-				g.DrawRectangle(new Pen(borderColor), rect);
+				using (Pen p = new Pen(borderColor))
+					g.DrawRectangle(p, rect);
 		}
 
 		/// <summary>
@@ -99,17 +104,19 @@ namespace NORSALIO.ColorTab
 		/// </summary>
 		internal static void Circle(Graphics g, Rectangle rct, Color color, bool showBorder, Color borderColor)
 		{
-			int xMid		= (rct.Right - rct.Left)/2;
-			int yMid		= (rct.Bottom - rct.Top)/2;
+			int xMid		= rct.Left + (rct.Right - rct.Left)/2;
+			int yMid		= rct.Top + (rct.Bottom - rct.Top)/2;
 			CircleAtPoint(g, new Point(xMid, yMid), new Size(rct.Width, rct.Height), color, showBorder, borderColor);
 		}
 
 		internal static void CircleAtPoint(Graphics g, Point point, Size size, Color color, bool showBorder, Color borderColor)
 		{
 			Rectangle rect = new Rectangle(point.X - size.Width / 2, point.Y - size.Height / 2, size.Width, size.Height);
-			g.FillEllipse(new SolidBrush(color), rect);
+			using (SolidBrush b = new SolidBrush(color))
+				g.FillEllipse(b, rect);
 			if (showBorder)
-				g.DrawEllipse(new Pen(borderColor), rect);
+				using (Pen p = new Pen(borderColor))
+					g.DrawEllipse(p, rect);
 		}
 
 		/// <summary>
@@ -157,7 +164,8 @@ namespace NORSALIO.ColorTab
 				}
 			}
 
-			g.FillPolygon(new SolidBrush(color), point);
+			using (SolidBrush b = new SolidBrush(color))
+				g.FillPolygon(b, point);
 		}
 
 		/// <summary>
@@ -206,7 +214,8 @@ namespace NORSALIO.ColorTab
 				}
 			}
 
-			g.FillPolygon(new SolidBrush(color), point);
+			using (SolidBrush b = new SolidBrush(color))
+				g.FillPolygon(b, point);
 		}
 
 		/// <summary>
@@ -262,6 +271,8 @@ namespace NORSALIO.ColorTab
 				g.DrawLine(p, rct.Right - 1, rct.Bottom - 2, rct.Right - 1, rct.Bottom - 1);
 				g.FillRectangle(b, rct.Right - 2, rct.Bottom - 2, 1, 1);
 			}
+			p.Dispose();
+			b.Dispose();
 		}
 	}
 }
