@@ -161,7 +161,7 @@ namespace NORSALIO
 		/// <returns>Returns whether archive was successfully extracted.</returns>
 		public bool RestoreArchive(string ArchiveFilePath)
 		{
-			return ExtractArchive(ArchiveFilePath, @"\");
+			return ExtractArchive(ArchiveFilePath, "");
 		}
 		
 		/// <summary>
@@ -193,7 +193,7 @@ namespace NORSALIO
 							FullOutPutPath = relPathFileName;
 
 						//an entry may not leave the output directory
-						if(OutputDirectory != @"\" && !IsInsideDirectory(FullOutPutPath, OutputDirectory))
+						if(OutputDirectory != @"\" && LeavesDirectory(relPathFileName))
 							throw new IOException("Entry outside the output folder: " + relPathFileName);
 						
 						//Create directory structure if it doesn't already exist
@@ -318,7 +318,7 @@ namespace NORSALIO
                                     FullOutPutPath = file;
 
                                 //an entry may not leave the output directory
-                                if (OutputDirectory != @"\" && !IsInsideDirectory(FullOutPutPath, OutputDirectory))
+                                if (OutputDirectory != @"\" && LeavesDirectory(file))
                                     throw new IOException("Entry outside the output folder: " + file);
 
                                 //Create directory structure if it doesn't already exist
@@ -572,10 +572,12 @@ namespace NORSALIO
             zipOutPutStream.Write(fileContents, 0, fileContents.Length);
 
         }
-        private bool IsInsideDirectory(string path, string directory)
+        private bool LeavesDirectory(string relPath)
         {
-            string root = Path.GetFullPath(directory).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
-            return Path.GetFullPath(path).StartsWith(root);
+            foreach (string part in relPath.Split('/', '\\'))
+                if (part == "..")
+                    return true;
+            return false;
         }
         private string FormatPath(string path)
         {
