@@ -18,7 +18,7 @@ namespace CompZipControl
 		private System.Windows.Forms.SaveFileDialog sfd;
 		private System.Windows.Forms.MainMenu mainMenu1;
 		private NORSALIO.ColorButton.ColorButton btnDecompress;
-		private NORSALIO.ColorButton.ColorButton colorButton3;
+		private NORSALIO.ColorButton.ColorButton btnExtractOpen;
 		private System.Windows.Forms.Label label5;
 		private System.Windows.Forms.Label label6;
 		private System.Windows.Forms.TabPage tabPage2;
@@ -118,7 +118,7 @@ namespace CompZipControl
 			this.pictureBox1 = new System.Windows.Forms.PictureBox();
 			this.btnDecompress = new NORSALIO.ColorButton.ColorButton();
 			this.btnExtractSave = new NORSALIO.ColorButton.ColorButton();
-			this.colorButton3 = new NORSALIO.ColorButton.ColorButton();
+			this.btnExtractOpen = new NORSALIO.ColorButton.ColorButton();
 			this.label5 = new System.Windows.Forms.Label();
 			this.label6 = new System.Windows.Forms.Label();
 			this.txtExtractSave = new System.Windows.Forms.TextBox();
@@ -301,7 +301,7 @@ namespace CompZipControl
 			this.tabPage2.Controls.Add(this.pictureBox1);
 			this.tabPage2.Controls.Add(this.btnDecompress);
 			this.tabPage2.Controls.Add(this.btnExtractSave);
-			this.tabPage2.Controls.Add(this.colorButton3);
+			this.tabPage2.Controls.Add(this.btnExtractOpen);
 			this.tabPage2.Controls.Add(this.label5);
 			this.tabPage2.Controls.Add(this.label6);
 			this.tabPage2.Controls.Add(this.txtExtractSave);
@@ -359,27 +359,27 @@ namespace CompZipControl
 			this.btnExtractSave.TextShift = true;
 			this.btnExtractSave.TransparentIcon = true;
 			this.btnExtractSave.TransparentImage = true;
-			this.btnExtractSave.Click += new System.EventHandler(this.btnSave_Click);
+			this.btnExtractSave.Click += new System.EventHandler(this.btnExtractSave_Click);
 
-			this.colorButton3.BackColor = System.Drawing.Color.White;
-			this.colorButton3.BackDownColor = System.Drawing.Color.White;
-			this.colorButton3.Shape = NORSALIO.ColorButton.ButtonShape.Rectangle;
-			this.colorButton3.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold);
-			this.colorButton3.ForeColor = System.Drawing.Color.White;
-			this.colorButton3.ForeDownColor = System.Drawing.Color.White;
-			this.colorButton3.Icon = null;
-			this.colorButton3.IconMargin = 3;
-			this.colorButton3.IconShift = true;
-			this.colorButton3.IconTextSpace = 3;
-			this.colorButton3.ImageDown = ((System.Drawing.Bitmap)(resources.GetObject("colorButton3.ImageDown")));
-			this.colorButton3.ImageUp = ((System.Drawing.Bitmap)(resources.GetObject("colorButton3.ImageUp")));
-			this.colorButton3.Location = new System.Drawing.Point(212, 48);
-			this.colorButton3.Size = new System.Drawing.Size(20, 20);
-			this.colorButton3.Text = "...";
-			this.colorButton3.TextShift = true;
-			this.colorButton3.TransparentIcon = true;
-			this.colorButton3.TransparentImage = true;
-			this.colorButton3.Click += new System.EventHandler(this.btnExtractOpen_Click);
+			this.btnExtractOpen.BackColor = System.Drawing.Color.White;
+			this.btnExtractOpen.BackDownColor = System.Drawing.Color.White;
+			this.btnExtractOpen.Shape = NORSALIO.ColorButton.ButtonShape.Rectangle;
+			this.btnExtractOpen.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold);
+			this.btnExtractOpen.ForeColor = System.Drawing.Color.White;
+			this.btnExtractOpen.ForeDownColor = System.Drawing.Color.White;
+			this.btnExtractOpen.Icon = null;
+			this.btnExtractOpen.IconMargin = 3;
+			this.btnExtractOpen.IconShift = true;
+			this.btnExtractOpen.IconTextSpace = 3;
+			this.btnExtractOpen.ImageDown = ((System.Drawing.Bitmap)(resources.GetObject("btnExtractOpen.ImageDown")));
+			this.btnExtractOpen.ImageUp = ((System.Drawing.Bitmap)(resources.GetObject("btnExtractOpen.ImageUp")));
+			this.btnExtractOpen.Location = new System.Drawing.Point(212, 48);
+			this.btnExtractOpen.Size = new System.Drawing.Size(20, 20);
+			this.btnExtractOpen.Text = "...";
+			this.btnExtractOpen.TextShift = true;
+			this.btnExtractOpen.TransparentIcon = true;
+			this.btnExtractOpen.TransparentImage = true;
+			this.btnExtractOpen.Click += new System.EventHandler(this.btnExtractOpen_Click);
 
 			this.label5.ForeColor = System.Drawing.Color.SteelBlue;
 			this.label5.Location = new System.Drawing.Point(9, 72);
@@ -578,7 +578,7 @@ namespace CompZipControl
 			osd.Dispose();
 		}
 
-		private void btnSave_Click(object sender, System.EventArgs e)
+		private void btnExtractSave_Click(object sender, System.EventArgs e)
 		{
 			OpenSaveDialogCtl.OpenSaveDialog osd = new OpenSaveDialogCtl.OpenSaveDialog(this);
 

@@ -1057,11 +1057,11 @@ namespace LorraVan
             this.MinimizeBox = false;
             this.Name = "frmMain";
             this.Text = "AlvoDex";
-            this.Resize += new System.EventHandler(this.Form1_Resize);
-            this.Closing += new System.ComponentModel.CancelEventHandler(this.Form1_Closing);
-            this.LostFocus += new System.EventHandler(this.Form1_LostFocus);
-            this.GotFocus += new System.EventHandler(this.Form1_GotFocus);
-            this.Load += new System.EventHandler(this.Form1_Load);
+            this.Resize += new System.EventHandler(this.frmMain_Resize);
+            this.Closing += new System.ComponentModel.CancelEventHandler(this.frmMain_Closing);
+            this.LostFocus += new System.EventHandler(this.frmMain_LostFocus);
+            this.GotFocus += new System.EventHandler(this.frmMain_GotFocus);
+            this.Load += new System.EventHandler(this.frmMain_Load);
             this.pnlMain.ResumeLayout(false);
             this.tcMain.ResumeLayout(false);
             this.tpCompress.ResumeLayout(false);
@@ -1238,7 +1238,7 @@ namespace LorraVan
 
             double fileSizeCompressed, fileSizeUncompressed, fileCompRatio;
             string fileName, fileDate, filePath;
-            double bytesInMeg = 1024.0;
+            double bytesInKb = 1024.0;
             double converRatio = 1.0;
             int iLen;
             // Disposed at the end of the method. It is used only to measure text for column
@@ -1258,11 +1258,11 @@ namespace LorraVan
                 lvViewArchive.Items.Add(lvi);
 
                 // file size uncompressed
-                fileSizeUncompressed = (double)afi.FileSizeUncompressed / bytesInMeg;
+                fileSizeUncompressed = (double)afi.FileSizeUncompressed / bytesInKb;
                 lvi.SubItems.Add(fileSizeUncompressed.ToString("0.00"));
 
                 // file size compressed
-                fileSizeCompressed = (double)afi.FileSizeCompressed / bytesInMeg;
+                fileSizeCompressed = (double)afi.FileSizeCompressed / bytesInKb;
                 lvi.SubItems.Add(fileSizeCompressed.ToString("0.00"));
 
                 // file compression ratio
@@ -1426,7 +1426,7 @@ namespace LorraVan
         }
         /// <summary>
         /// Maps .zip to the "zipfile" class with an icon and an open command. "%1" is quoted so a
-        /// path with spaces arrives as the single argument that Main and Form1_Load accept.
+        /// path with spaces arrives as the single argument that Main and frmMain_Load accept.
         /// Unchecking removes both key trees. Any registry error is swallowed, so the checkbox can
         /// differ from the registry.
         /// </summary>
@@ -1464,12 +1464,12 @@ namespace LorraVan
         #endregion Methods
 
         #region Events
-        private void Form1_LostFocus(object sender, EventArgs e)
+        private void frmMain_LostFocus(object sender, EventArgs e)
         {
             SizeTab();
         }
 
-        private void Form1_GotFocus(object sender, EventArgs e)
+        private void frmMain_GotFocus(object sender, EventArgs e)
         {
             SizeTab();
         }
@@ -1478,7 +1478,7 @@ namespace LorraVan
         /// paths back into ConfigFile. The checkboxes are filled from cz after ConfigFile.Read,
         /// since Config was built around cz.
         /// </summary>
-        private void Form1_Load(object sender, EventArgs e)
+        private void frmMain_Load(object sender, EventArgs e)
         {
             ConfigFile = new Config(cz);
             ConfigFile.Read();
@@ -1545,11 +1545,11 @@ namespace LorraVan
         /// <summary>
         /// Settings are written only here, so they are saved only when the form closes.
         /// </summary>
-        private void Form1_Closing(object sender, System.ComponentModel.CancelEventArgs e)
+        private void frmMain_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
             ConfigFile.Write();
         }
-        private void Form1_Resize(object sender, EventArgs e)
+        private void frmMain_Resize(object sender, EventArgs e)
         {
             // The tab control's height follows the form on each resize.
             tcMain.Height = this.Height;
@@ -1729,7 +1729,7 @@ namespace LorraVan
             cz.UseRootDirectoryInArchive = cbUseRootDirectory.Checked;
         }
         /// <summary>
-        /// Combo index to level: 0→9, 1→7, 2→5, 3→2, 4→0. It must mirror the mapping in Form1_Load.
+        /// Combo index to level: 0→9, 1→7, 2→5, 3→2, 4→0. It must mirror the mapping in frmMain_Load.
         /// </summary>
         private void cboCompression_SelectedIndexChanged(object sender, EventArgs e)
         {

@@ -830,12 +830,11 @@ namespace NORSALIO
 		}
 
 		/// <summary>
-		/// The target is the selected folder, or the folder holding the selected file. b stays true
-		/// for a file source and turns false for a folder.
+		/// The target is the selected folder, or the folder holding the selected file.
 		/// </summary>
 		private void miPaste_Click(object sender, EventArgs e)
 		{
-			bool b = true;
+			bool sourceIsFile = true;
 			string sDest = GetUniqueFileFolderName(_SourceToBeCopied, FormatPath(tv.SelectedNode.FullPath));
 			
 			// This refuses to paste a folder onto the same folder.
@@ -853,11 +852,11 @@ namespace NORSALIO
 			else if (Directory.Exists(_SourceToBeCopied))
 			{
 				CopyDirectory(_SourceToBeCopied, sDest, true);
-				b = false;
+				sourceIsFile = false;
 			}
 
 			TreeNode n = new TreeNode(Path.GetFileName(sDest));
-			if (b)
+			if (sourceIsFile)
 			{
 				n.ImageIndex = 2;
 				n.SelectedImageIndex = 2;
@@ -886,7 +885,7 @@ namespace NORSALIO
 			}
 			
 			if (!_Copy)
-				if (b)
+				if (sourceIsFile)
 					File.Delete(_SourceToBeCopied);
 				else
 					Directory.Delete(_SourceToBeCopied, true);

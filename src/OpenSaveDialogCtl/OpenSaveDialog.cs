@@ -39,7 +39,7 @@ namespace OpenSaveDialogCtl
 		}
 
 		/// <summary>
-		/// Must be set before the form loads; Form1_Load copies it onto the tree and later changes
+		/// Must be set before the form loads; OpenSaveDialog_Load copies it onto the tree and later changes
 		/// have no effect on the shown tree.
 		/// </summary>
 		public bool ShowCheckBoxes
@@ -179,14 +179,14 @@ namespace OpenSaveDialogCtl
 			this.Controls.Add(this.btnOK);
 			this.Menu = this.mainMenu1;
 			this.MinimizeBox = false;
-			this.Load += new System.EventHandler(this.Form1_Load);
+			this.Load += new System.EventHandler(this.OpenSaveDialog_Load);
 
 		}
 		#endregion
 
 		#region Events
 
-		private void Form1_Load(object sender, System.EventArgs e)
+		private void OpenSaveDialog_Load(object sender, System.EventArgs e)
 		{
 			System.Windows.Forms.Cursor.Current = Cursors.WaitCursor; 
 			if(ParentForm != null)

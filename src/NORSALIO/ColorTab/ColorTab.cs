@@ -888,22 +888,22 @@ namespace NORSALIO.ColorTab
             // Always 1 when the height is non-zero, so the fill goes one pixel row at a time.
             int _steps = rect.Height / _height;
 
-            float deltaR = start.R;
+            float currentR = start.R;
             float dR = ((float)end.R - (float)start.R) / _height;
-            float deltaG = start.G;
+            float currentG = start.G;
             float dG = ((float)end.G - (float)start.G) / _height;
-            float deltaB = start.B;
+            float currentB = start.B;
             float dB = ((float)end.B - (float)start.B) / _height;
 
             for (int w = 0; w < rect.Height; w += _steps)
             {
-                using (SolidBrush b = new SolidBrush(Color.FromArgb((int)deltaR, (int)deltaG, (int)deltaB)))
+                using (SolidBrush b = new SolidBrush(Color.FromArgb((int)currentR, (int)currentG, (int)currentB)))
                     g.FillRectangle(b, _steps + rect.Left, w + rect.Top, rect.Width, _steps);
                 // Each channel moves toward its end value and stops once it reaches it. This keeps
                 // float drift from passing the end colour.
-                if ((dR > 0 && deltaR < end.R) || (dR < 0 && deltaR > end.R)) deltaR += dR;
-                if ((dG > 0 && deltaG < end.G) || (dG < 0 && deltaG > end.G)) deltaG += dG;
-                if ((dB > 0 && deltaB < end.B) || (dB < 0 && deltaB > end.B)) deltaB += dB;
+                if ((dR > 0 && currentR < end.R) || (dR < 0 && currentR > end.R)) currentR += dR;
+                if ((dG > 0 && currentG < end.G) || (dG < 0 && currentG > end.G)) currentG += dG;
+                if ((dB > 0 && currentB < end.B) || (dB < 0 && currentB > end.B)) currentB += dB;
             }
         }
         private static void DrawHorizontal(Graphics g, Rectangle rect, Color start, Color end)
@@ -913,20 +913,20 @@ namespace NORSALIO.ColorTab
             // As in DrawVertical, this gives one-pixel columns.
             int _steps = rect.Width / _width;
 
-            float deltaR = start.R;
+            float currentR = start.R;
             float dR = ((float)end.R - (float)start.R) / _width;
-            float deltaG = start.G;
+            float currentG = start.G;
             float dG = ((float)end.G - (float)start.G) / _width;
-            float deltaB = start.B;
+            float currentB = start.B;
             float dB = ((float)end.B - (float)start.B) / _width;
 
             for (int w = 0; w < rect.Width; w += _steps)
             {
-                using (SolidBrush b = new SolidBrush(Color.FromArgb((int)deltaR, (int)deltaG, (int)deltaB)))
+                using (SolidBrush b = new SolidBrush(Color.FromArgb((int)currentR, (int)currentG, (int)currentB)))
                     g.FillRectangle(b, w + rect.Left, rect.Top, _steps, rect.Height);
-                if ((dR > 0 && deltaR < end.R) || (dR < 0 && deltaR > end.R)) deltaR += dR;
-                if ((dG > 0 && deltaG < end.G) || (dG < 0 && deltaG > end.G)) deltaG += dG;
-                if ((dB > 0 && deltaB < end.B) || (dB < 0 && deltaB > end.B)) deltaB += dB;
+                if ((dR > 0 && currentR < end.R) || (dR < 0 && currentR > end.R)) currentR += dR;
+                if ((dG > 0 && currentG < end.G) || (dG < 0 && currentG > end.G)) currentG += dG;
+                if ((dB > 0 && currentB < end.B) || (dB < 0 && currentB > end.B)) currentB += dB;
             }
         }
         
