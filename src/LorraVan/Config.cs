@@ -36,8 +36,7 @@ namespace LorraVan
 
         static Config()
         {
-            char c = System.IO.Path.DirectorySeparatorChar;
-            Config.PathSeparator  = c.ToString();
+            Config.PathSeparator = System.IO.Path.DirectorySeparatorChar.ToString();
         }
         
         internal Config(NORSALIO.CompZip c)

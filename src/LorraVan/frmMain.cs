@@ -1258,11 +1258,11 @@ namespace LorraVan
                 lvViewArchive.Items.Add(lvi);
 
                 // file size uncompressed
-                fileSizeUncompressed = (double)afi.FileSizeUncompressed / bytesInKb;
+                fileSizeUncompressed = afi.FileSizeUncompressed / bytesInKb;
                 lvi.SubItems.Add(fileSizeUncompressed.ToString("0.00"));
 
                 // file size compressed
-                fileSizeCompressed = (double)afi.FileSizeCompressed / bytesInKb;
+                fileSizeCompressed = afi.FileSizeCompressed / bytesInKb;
                 lvi.SubItems.Add(fileSizeCompressed.ToString("0.00"));
 
                 // file compression ratio
@@ -1443,7 +1443,7 @@ namespace LorraVan
                     OpenNETCF.Win32.RegistryKey zipKey = key.CreateSubKey("zipfile");
                     using (OpenNETCF.Win32.RegistryKey icon = zipKey.CreateSubKey("DefaultIcon"))
                         icon.SetValue("", "\\Program Files\\AlvoDex\\AlvoDex.exe,0");
-                    using (OpenNETCF.Win32.RegistryKey command = zipKey.CreateSubKey("Shell" + "\\Open\\Command"))
+                    using (OpenNETCF.Win32.RegistryKey command = zipKey.CreateSubKey("Shell\\Open\\Command"))
                         command.SetValue("", "\"\\Program Files\\AlvoDex\\AlvoDex.exe\" \"%1\"");
                     key.Close();
                     key.Dispose();

@@ -113,13 +113,13 @@ namespace NORSALIO
                 double div = 1024.0;
                 double ratio = 1.0;
                 
-                v1_uc = (double)(((ArchiveFileInfo)x).FileSizeUncompressed) / div;
-                v1_c  = (double)(((ArchiveFileInfo)x).FileSizeCompressed)   / div;
+                v1_uc = ((ArchiveFileInfo)x).FileSizeUncompressed / div;
+                v1_c  = ((ArchiveFileInfo)x).FileSizeCompressed   / div;
                 v1_ratio = ((ratio - (v1_c / v1_uc))* 100);
                 v1_ratio = v1_ratio < 0 ? 0 : v1_ratio;
                 
-				v2_uc = (double)(((ArchiveFileInfo)y).FileSizeUncompressed) / div;
-                v2_c  = (double)(((ArchiveFileInfo)y).FileSizeCompressed)   / div;
+				v2_uc = ((ArchiveFileInfo)y).FileSizeUncompressed / div;
+                v2_c  = ((ArchiveFileInfo)y).FileSizeCompressed   / div;
                 v2_ratio = ((ratio - (v2_c / v2_uc))* 100);
                 v2_ratio = v2_ratio < 0 ? 0 : v2_ratio;
 

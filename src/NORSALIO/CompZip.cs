@@ -137,7 +137,7 @@ namespace NORSALIO
                     {
                         AddFileToArchive(zipOutputStream, crc32, FileNames[i].ToString(), FileNames[i].ToString());
                     }
-                    catch (Exception ex)
+                    catch (Exception)
                     {
                         if (this.SupressErrors == false & this.SupressAllErrors == false)
                             if (System.Windows.Forms.MessageBox.Show("Unable to compress file: \n" + FileNames[i].ToString() + "OK All?", "Compress File",
@@ -271,7 +271,7 @@ namespace NORSALIO
                         new FileInfo(FullOutPutPath).Attributes = (FileAttributes)zipEntry.ExternalFileAttributes;
 				}
 			} 
-			catch(Exception e)
+			catch(Exception)
 			{
                 if(!this.SupressErrors && !this.SupressAllErrors)
         			System.Windows.Forms.MessageBox.Show("Error extracting file: " + FullOutPutPath ,"Extract");
@@ -399,7 +399,7 @@ namespace NORSALIO
                 //change attribute of file
                 fileinfo.Attributes = FileAttributes.Normal;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 return false;
             }

@@ -788,7 +788,7 @@ namespace NORSALIO
 						if (tv.SelectedNode != null && File.Exists(FormatPath(tv.SelectedNode.FullPath)))
 						{
 							Directory.CreateDirectory(FormatPath(tv.SelectedNode.Parent.FullPath + _PathSeparator + iw.Name));
-							tn = new TreeNode(iw.Name);;
+							tn = new TreeNode(iw.Name);
 							tv.SelectedNode.Parent.Nodes.Add(tn);
 							tv.SelectedNode = tn;
 						}
@@ -799,7 +799,7 @@ namespace NORSALIO
 							else
 								Directory.CreateDirectory(_PathSeparator + iw.Name);
 
-							tn = new TreeNode(iw.Name);;
+							tn = new TreeNode(iw.Name);
 							(tv.SelectedNode != null ? tv.SelectedNode.Nodes : tv.Nodes).Add(tn);
 							tv.SelectedNode = tn;
 						}
@@ -899,7 +899,7 @@ namespace NORSALIO
 		/// </summary>
 		private string FormatPath(string s)
 		{
-			if (!s.StartsWith(_PathSeparator.ToString())) 
+			if (!s.StartsWith(_PathSeparator)) 
 				return _PathSeparator + s;
 			else
 				return s;

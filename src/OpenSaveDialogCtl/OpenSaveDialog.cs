@@ -476,7 +476,7 @@ namespace OpenSaveDialogCtl
 		/// </summary>
 		private string FormatPath(string s)
 		{
-			if(s.StartsWith(Path.DirectorySeparatorChar.ToString()) == false)
+			if(s.StartsWith(PathSeparator) == false)
 			{
 				s = PathSeparator + s;
 			}

@@ -21,13 +21,13 @@ namespace NORSALIO.ColorButton
 				return;
 			int  step=r.Height/cnt;
 			
-			float R=(float)(start.R);
+			float R=start.R;
 			float rInc=(((float)end.R - (float)start.R))/cnt;
 			
-			float G=(float)(start.G);
+			float G=start.G;
 			float gInc=(((float)end.G - (float)start.G))/cnt;
 			
-			float B=(float)(start.B);
+			float B=start.B;
 			float bInc=(((float)end.B - (float)start.B))/cnt;
 			
 			for(int i=0;i<r.Height;i+=step)
@@ -58,13 +58,13 @@ namespace NORSALIO.ColorButton
 				return;
 			int  step=r.Width/cnt;
 			
-			float R=(float)(start.R);
+			float R=start.R;
 			float rInc=(((float)end.R - (float)start.R))/cnt;
 			
-			float G=(float)(start.G);
+			float G=start.G;
 			float gInc=(((float)end.G - (float)start.G))/cnt;
 			
-			float B=(float)(start.B);
+			float B=start.B;
 			float bInc=(((float)end.B - (float)start.B))/cnt;
 			
 			for(int i=0;i<r.Width;i+=step)

@@ -171,7 +171,6 @@ namespace NORSALIO.ColorTab
             _ScaleTabHeight = ManualScale.Height(e.Graphics, _TabStyle.Height);
             _ColorTabSeparator.Parent = this;
             int _YPosition = this.ColorTabPosition == ColorTabPosition.Top ? 0 : this.Height - _ScaleTabHeight;
-            int _YPosition2 = _YPosition;
             // Hit boxes are rebuilt on every paint, so HandleClick always tests against the last
             // drawn layout.
             _BoundingBoxes.Clear();

@@ -52,8 +52,7 @@ namespace NORSALIO.ColorTab {
 				if(Parent != null) {
 					// Assumes the parent is a ColorTab. Any other parent throws
 					// InvalidCastException.
-					ColorTab obj = (ColorTab)Parent;
-					return obj.SelectedIndex == Index;
+					return ((ColorTab)Parent).SelectedIndex == Index;
 				}
 				return false;
 			}
