@@ -555,11 +555,7 @@ namespace CompZipControl
 			tempDir = Path.DirectorySeparatorChar.ToString() + "Temp" + Path.DirectorySeparatorChar.ToString();
 		}
 		private static string tempDir;
-		/// <summary>
-		/// The attribute applies to Main below.
-		/// </summary>
 		[MTAThread]
-
 		static void Main()
 		{
 			Application.Run(new Form1());

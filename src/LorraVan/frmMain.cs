@@ -1207,7 +1207,7 @@ namespace LorraVan
                         CreateArchiveFromTempFolder(txtCompressSave.Text);
                         Cursor.Current = Cursors.Default;
                         return;
-                    // append to existing file
+                    // overwrite the existing archive
                     case DialogResult.Yes:
                         // This branch deletes the existing archive and creates a new one from the
                         // source alone. If the delete fails, nothing is written.

@@ -29,7 +29,7 @@ namespace NORSALIO
 
 		/* Internal Classes */
 
-		#region FileSizeUncomressedSort
+		#region FileSizeUncompressedSort
 		public class FileSizeUncompressedSort:System.Collections.IComparer 
 		{
 			private bool _Sort=true;
